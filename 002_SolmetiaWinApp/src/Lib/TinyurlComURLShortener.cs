@@ -1,0 +1,247 @@
+using System;
+using System.Net;
+using System.Text;
+using System.Reflection;
+
+namespace Solmetia.WinApp.Lib
+{
+    /// <summary>
+    /// tinyurl.comのURL短縮機能を提供します。
+    /// </summary>
+    public sealed class TinyurlComURLShortener : IURLShorten
+    {
+        /// <summary>
+        /// A new client replaces this one on every call, so cancel and dispose only reach the
+        /// latest request.
+        /// </summary>
+        private WebClient ShortenServiceConnector;
+        private WebClient ExpandServiceConnector;
+
+        #region WebAPI関連
+        /// <summary>
+        /// URLを短縮するリクエストが完了したときに発生します。
+        /// </summary>
+        public event ShortenURLFinishedEventHandler ShortenURLFinished;
+
+        /// <summary>
+        /// URL短縮の完了イベントを発生させます。
+        /// </summary>
+        /// <param name="e"></param>
+        private void OnShortenURLFinished(ShortenURLFinishedEventArgs e)
+        {
+            // The event is raised only when a handler is attached.
+            if (this.ShortenURLFinished != null)
+            {
+                this.ShortenURLFinished(this, e);
+            }
+        }
+
+        /// <summary>
+        /// URLを展開するリクエストが完了したときに発生します。
+        /// </summary>
+        public event ExpandURLFinishedEventHandler ExpandURLFinished;
+
+        /// <summary>
+        /// URL展開の完了イベントを発生させます。
+        /// </summary>
+        /// <param name="e"></param>
+        private void OnExpandURLFinished(ExpandURLFinishedEventArgs e)
+        {
+            if (this.ExpandURLFinished != null)
+            {
+                this.ExpandURLFinished(this, e);
+            }
+        }
+
+        /// <summary>
+        /// 指定されたURLをtinyurl.comによって短縮します。
+        /// </summary>
+        /// <param name="url">短縮するURL。</param>
+        /// <returns>短縮されたURL。</returns>
+        /// <exception cref="ArgumentNullException">nullが指定されました。</exception>
+        /// <exception cref="ArgumentException">指定されたURLは短縮できないURLです。</exception>
+        public Uri ShortenURL(Uri url)
+        {
+            if (url == null)
+            {
+                throw new ArgumentNullException("url");
+            }
+
+            //URL短縮用Web
+            this.ShortenServiceConnector = new WebClient
+            {
+                Encoding = Encoding.UTF8
+            };
+
+            //URL短縮リクエスト
+            string serviceURI = string.Format("http://tinyurl.com/api-create.php?url={0}", url);
+            // api-create.php returns the short URL as plain text.
+            string responseString = ShortenServiceConnector.DownloadString(serviceURI);
+
+            // new Uri throws UriFormatException if the body is not an absolute URI.
+            return new Uri(responseString);
+        }
+
+        /// <summary>
+        /// 指定された短縮URLを, tinyurl.comを使用して展開します。
+        /// </summary>
+        /// <param name="url">展開する短縮URL。</param>
+        /// <returns>展開されたURL。</returns>
+        /// <exception cref="ArgumentNullException">nullが指定されました。</exception>
+        /// <exception cref="ArgumentException">指定されたURLはtinyurl.comによって短縮されていないURLです。</exception>
+        public Uri ExpandURL(Uri url)
+        {
+            if (url == null)
+            {
+                throw new ArgumentNullException("url");
+            }
+            if (url.Host != "tinyurl.com")
+            {
+                throw new ArgumentException("tinyurl.comによって短縮されたURLではありません。", "url");
+            }
+
+            //URL展開用Web
+            this.ExpandServiceConnector = new WebClient
+            {
+                Encoding = Encoding.UTF8
+            };
+
+            //URL展開リクエスト
+            string responseString = this.ExpandServiceConnector.DownloadString(url);
+
+            //レスポンスから展開したURLを抜き出す
+            var fieldInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
+            // The body is unused. WebClient's private m_WebResponse field holds the last response,
+            // whose ResponseUri is the address after redirects, which is the expanded URL.
+            var response = fieldInfo.GetValue(this.ExpandServiceConnector) as HttpWebResponse;
+
+            // This throws NullReferenceException if the field holds no HttpWebResponse.
+            return response.ResponseUri;
+        }
+
+        /// <summary>
+        /// 非同期でURLを短縮します。
+        /// </summary>
+        /// <param name="url">短縮するURL。</param>
+        /// <exception cref="ArgumentNullException">nullが指定されました。</exception>
+        public void BeginShortenURL(Uri url)
+        {
+            if (url == null)
+            {
+                throw new ArgumentNullException("url");
+            }
+
+            //URL短縮用Web
+            this.ShortenServiceConnector = new WebClient
+            {
+                Encoding = Encoding.UTF8
+            };
+
+            //URL短縮リクエスト
+            string serviceURI = string.Format("http://tinyurl.com/api-create.php?url={0}", url);
+            // The handler is attached before the request starts, and a fresh client per call means
+            // exactly one handler runs.
+            this.ShortenServiceConnector.DownloadStringCompleted += (sender, e) =>
+            {
+                //エラー(回線切り替え等)
+                if (e.Error != null)
+                {
+                    // Errors and cancellations are reported through the event, with a null short
+                    // URL.
+                    OnShortenURLFinished(new ShortenURLFinishedEventArgs(url, null, e.Error));
+                    return;
+                }
+
+                // new Uri throws inside the handler if the body is not an absolute URI.
+                OnShortenURLFinished(new ShortenURLFinishedEventArgs(url, new Uri(e.Result), null));
+            };
+
+            this.ShortenServiceConnector.DownloadStringAsync(new Uri(serviceURI));
+        }
+
+        /// <summary>
+        /// URLの非同期短縮を中止します。
+        /// </summary>
+        public void EndShortenURL()
+        {
+            // This throws NullReferenceException if no shorten client exists yet.
+            this.ShortenServiceConnector.CancelAsync();
+        }
+
+        /// <summary>
+        /// 非同期でURLを展開します。
+        /// </summary>
+        /// <param name="url">展開する短縮URL。</param>
+        /// <exception cref="ArgumentNullException">nullが指定されました。</exception>
+        /// <exception cref="ArgumentException">指定されたURLはtinyurl.comによって短縮されていないURLです。</exception>
+        public void BeginExpandURL(Uri url)
+        {
+            if (url == null)
+            {
+                throw new ArgumentNullException("url");
+            }
+            if (url.Host != "tinyurl.com")
+            {
+                throw new ArgumentException("tinyurl.comによって短縮されたURLではありません。", "url");
+            }
+
+            //URL展開用Web
+            this.ExpandServiceConnector = new WebClient
+            {
+                Encoding = Encoding.UTF8
+            };
+
+            //URL展開リクエスト
+            string serviceURI = string.Format("http://ux.nu/hugeurl?url={0}", url);
+            // The request goes through ux.nu, and the result is the final address after redirects.
+            this.ExpandServiceConnector.DownloadStringCompleted += (sender, e) =>
+            {
+                //エラー(回線切り替え等)
+                if (e.Error != null)
+                {
+                    OnExpandURLFinished(new ExpandURLFinishedEventArgs(url, null, e.Error));
+                    return;
+                }
+
+                //hugeurl.com返却
+                //展開したURLを抜き出し
+                var fieldInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
+                // This reads the response of the client that has just completed.
+                var response = fieldInfo.GetValue(this.ExpandServiceConnector) as HttpWebResponse;
+
+                OnExpandURLFinished(new ExpandURLFinishedEventArgs(url, response.ResponseUri, null));
+            };
+
+            this.ExpandServiceConnector.DownloadStringAsync(new Uri(serviceURI));
+        }
+
+        /// <summary>
+        /// URLの非同期展開を中止します。
+        /// </summary>
+        public void EndExpandURL()
+        {
+            // This throws NullReferenceException if no expand client exists yet.
+            this.ExpandServiceConnector.CancelAsync();
+        }
+        #endregion
+
+        #region 他のメンバ
+
+        /// <summary>
+        /// 使用しているリソースを解放します。
+        /// </summary>
+        public void Dispose()
+        {
+            // Either client may be null if that operation was never used.
+            if (this.ShortenServiceConnector != null)
+            {
+                this.ShortenServiceConnector.Dispose();
+            }
+            if (this.ExpandServiceConnector != null)
+            {
+                this.ExpandServiceConnector.Dispose();
+            }
+        }
+        #endregion
+    }
+}
