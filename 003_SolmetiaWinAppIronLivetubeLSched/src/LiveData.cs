@@ -3,7 +3,8 @@ using System.Drawing;
 using System.Net;
 using System.IO;
 using System.Threading;
-using System.Concurrency;
+using System.Reactive.Concurrency;
+using System.Reactive.Linq;
 namespace Solmetia.WinApp.IronLivetube.LSchedule
 {
     /// <summary>
@@ -49,7 +50,7 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
                     }
                 }
             }, Scheduler.ThreadPool)
-                .ObserveOnDispatcher()
+                .ObserveOn(System.Threading.SynchronizationContext.Current)
                 .Subscribe(_ => NotifyOnGetThumbnailFinished());
         }
         protected virtual void NotifyOnGetThumbnailFinished()

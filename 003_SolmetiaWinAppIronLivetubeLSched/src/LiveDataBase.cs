@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reactive.Linq;
 using System.Text;
 using Solmetia.WinApp.IronLivetube.LSchedule.Properties;
 using System.Net;
@@ -41,17 +42,17 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
         /// </summary>
         public void BeginGetLiveSchedule()
         {
-            // The first tick fires at once and then every 60 seconds. ObserveOnDispatcher runs
-            // each request, and the events it raises, on the dispatcher thread.
+            // The first tick fires at once and then every 60 seconds. ObserveOn the caller's context runs
+            // each request, and the events it raises, on the calling (UI) thread.
             GetDataTimer = Observable.Timer(TimeSpan.FromSeconds(0), TimeSpan.FromSeconds(60))
-                .ObserveOnDispatcher().Subscribe(s =>
+                .ObserveOn(System.Threading.SynchronizationContext.Current).Subscribe(s =>
                 {
                     NotifyOnStatusTextChanged("配信情報取得開始...");
                     var wc = new WebClient() { Encoding = Encoding.UTF8 };
                     // Each tick creates a new WebClient, so a slow response can overlap with the
                     // next tick's request.
                     wc.DownloadStringCompleted += OnGetLiveFeedFinished;
-                    wc.DownloadStringAsync(new Uri("http://192.168.1.3/ltagg/ltapi.xml"));
+                    wc.DownloadStringAsync(new Uri(System.Configuration.ConfigurationManager.AppSettings["LiveFeedUrl"]));
                 });
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Linq;
+using System.Reactive.Linq;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
@@ -193,10 +194,10 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
         public void SetStatusText(string text)
         {
             StatusBarText.Text = text;
-            // The message is cleared after 3 seconds, on the dispatcher thread. It is cleared only
+            // The message is cleared after 3 seconds, on the UI thread. It is cleared only
             // if the bar still shows the same text, so a newer message set in the meantime is not
             // wiped.
-            Observable.Return(text).Delay(TimeSpan.FromSeconds(3)).ObserveOnDispatcher()
+            Observable.Return(text).Delay(TimeSpan.FromSeconds(3)).ObserveOn(System.Threading.SynchronizationContext.Current)
                 .Subscribe(s =>
                 {
                     if (StatusBarText.Text == s)

@@ -66,7 +66,7 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
                 }
             }
             // Loading.png must exist in the working directory, or startup throws here.
-            LoadingImage = System.Drawing.Image.FromFile(Environment.CurrentDirectory + @"\Loading.png");
+            LoadingImage = System.Drawing.Image.FromFile(Path.Combine(Environment.CurrentDirectory, "Loading.png"));
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reactive.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -136,11 +137,11 @@ namespace Solmetia.WinApp.IronLivetube
         public void LoadAsync(Uri url)
         {
             LiveUrl = url;
-            // Fires at once (due time zero) and then every minute. ObserveOnDispatcher runs
-            // Elapsed, and so the events, on the dispatcher thread.
+            // Fires at once (due time zero) and then every minute. ObserveOn the caller's context runs
+            // Elapsed, and so the events, on the calling (UI) thread.
             Timer = Observable
                 .Timer(TimeSpan.FromSeconds(0), TimeSpan.FromMinutes(1))
-                .ObserveOnDispatcher()
+                .ObserveOn(System.Threading.SynchronizationContext.Current)
                 .Subscribe(_ => this.Elapsed());
         }
 

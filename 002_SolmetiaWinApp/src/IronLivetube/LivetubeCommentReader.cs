@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
+using System.Reactive.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -625,7 +626,7 @@ namespace Solmetia.WinApp.IronLivetube
             .Timer(TimeSpan.FromSeconds(0), TimeSpan.FromSeconds(3))
             .TakeWhile(a => order.Any())
             .Select(a => order.Dequeue())
-            .ObserveOnDispatcher()
+            .ObserveOn(System.Threading.SynchronizationContext.Current)
         .Subscribe(s => TraceIpAddressAsync(s));
 
         }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.Reactive.Linq;
 using System.Windows.Forms;
 using System.IO;
 using System.Text.RegularExpressions;
@@ -1497,7 +1498,7 @@ namespace Solmetia.WinApp.IronLivetube
 			// 3秒後に、表示を最初に行った内容であった場合は消去する。
 			Observable.Return(text)
 				.Delay(TimeSpan.FromSeconds(3))
-				.ObserveOnDispatcher()
+				.ObserveOn(System.Threading.SynchronizationContext.Current)
 				.Subscribe(s => {
 					if (ProcessingText.Text == s)
 					{
@@ -1514,7 +1515,7 @@ namespace Solmetia.WinApp.IronLivetube
 			// 5秒後に、表示を最初に行った内容であった場合は消去する。
 			Observable.Return(errorText)
 				.Delay(TimeSpan.FromSeconds(5))
-				.ObserveOnDispatcher()
+				.ObserveOn(System.Threading.SynchronizationContext.Current)
 				.Subscribe(s =>
 				{
 					// The label holds the message with four leading spaces, which leave room for

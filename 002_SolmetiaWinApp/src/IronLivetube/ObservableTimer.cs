@@ -2,6 +2,8 @@ namespace Solmetia.WinApp.IronLivetube
 {
     using System;
     using System.Linq;
+    using System.Reactive.Linq;
+    using System.Reactive.Subjects;
 
     public sealed class ObservableTimer : IObservable<long>, IDisposable
     {
@@ -73,8 +75,8 @@ namespace Solmetia.WinApp.IronLivetube
 
         public IDisposable Subscribe(IObserver<long> observer)
         {
-            // Ticks are delivered on the dispatcher of the thread that calls Subscribe.
-            return Timer.ObserveOnDispatcher()
+            // Ticks are delivered on the synchronization context of the thread that calls Subscribe.
+            return Timer.ObserveOn(System.Threading.SynchronizationContext.Current)
                         .Subscribe(observer);
         }
 
