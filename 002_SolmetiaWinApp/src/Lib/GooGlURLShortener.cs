@@ -110,8 +110,8 @@ namespace Solmetia.WinApp.Lib
             // final address can be read.
             this.ExpandServiceConnector.DownloadString(url);
             // This reads a non-public WebClient field that holds the last response, so it depends
-            // on the framework's internal layout; GetField returns null if no field has this name.
-            FieldInfo MemberInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
+            // on the framework's internal layout: m_WebResponse on .NET Framework, _webResponse on Mono.
+            FieldInfo MemberInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField) ?? typeof(WebClient).GetField("_webResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
             HttpWebResponse Response = MemberInfo.GetValue(this.ExpandServiceConnector) as HttpWebResponse;
 
             // ResponseUri is the address reached after redirects, which is the expanded URL.
@@ -184,9 +184,9 @@ namespace Solmetia.WinApp.Lib
             if (url.Host != "goo.gl") throw new ArgumentException("goo.glによって短縮されたURLではありません。", "url");
 
             ExpandServiceConnector = new WebClient { Encoding = Encoding.UTF8 };
-            // Unlike ExpandURL, this goes through ux.nu with the short URL as a query parameter;
-            // the expanded address is taken from the final response URI, not from the body.
-            string Url = string.Format("http://ux.nu/hugeurl?url={0}", url);
+            // As in ExpandURL, the expanded address is taken from the final response URI, not from
+            // the body.
+            string Url = url.ToString();
 
             this.ExpandServiceConnector.DownloadStringCompleted += (sender, e) =>
             {
@@ -196,7 +196,7 @@ namespace Solmetia.WinApp.Lib
                 {
                     // This uses the same non-public response field as ExpandURL, read after the
                     // download has completed.
-                    FieldInfo MemberInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
+                    FieldInfo MemberInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField) ?? typeof(WebClient).GetField("_webResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
                     HttpWebResponse Response = MemberInfo.GetValue(this.ExpandServiceConnector) as HttpWebResponse;
                     this.OnExpandURLFinished(new ExpandURLFinishedEventArgs(url, Response.ResponseUri, null));
                 }

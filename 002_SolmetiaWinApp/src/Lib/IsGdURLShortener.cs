@@ -74,7 +74,7 @@ namespace Solmetia.WinApp.Lib
             };
 
             //URL短縮リクエスト
-            string serviceURI = string.Format("http://is.gd/api.php?longurl={0}", url);
+            string serviceURI = string.Format("http://is.gd/api.php?longurl={0}", Uri.EscapeDataString(url.ToString()));
             // api.php returns plain text that holds only the short URL, so the body is parsed
             // directly.
             string responseString = ShortenServiceConnector.DownloadString(serviceURI);
@@ -113,14 +113,13 @@ namespace Solmetia.WinApp.Lib
             string responseString = this.ExpandServiceConnector.DownloadString(url);
 
             //レスポンスから展開したURLを抜き出す
-            var fieldInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
-            // The body is ignored. WebClient keeps the last response in its private m_WebResponse
-            // field, and that response's ResponseUri is the address reached after redirects, which
-            // is the expanded URL.
+            var fieldInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField) ?? typeof(WebClient).GetField("_webResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
+            // The body is ignored. WebClient keeps the last response in a private field (m_WebResponse
+            // on .NET Framework, _webResponse on Mono), and that response's ResponseUri is the address
+            // reached after redirects, which is the expanded URL.
             var response = fieldInfo.GetValue(this.ExpandServiceConnector) as HttpWebResponse;
 
-            // If the field is absent, 401 throws; if it holds no HttpWebResponse, this line throws
-            // NullReferenceException.
+            // If the field holds no HttpWebResponse, this line throws NullReferenceException.
             return response.ResponseUri;
         }
 
@@ -143,7 +142,7 @@ namespace Solmetia.WinApp.Lib
             };
 
             //URL短縮リクエスト
-            string serviceURI = string.Format("http://is.gd/api.php?longurl={0}", url);
+            string serviceURI = string.Format("http://is.gd/api.php?longurl={0}", Uri.EscapeDataString(url.ToString()));
             // The handler is attached before the request starts, and each call gets a fresh client
             // with exactly one handler.
             this.ShortenServiceConnector.DownloadStringCompleted += (sender, e) =>
@@ -196,9 +195,8 @@ namespace Solmetia.WinApp.Lib
             };
 
             //URL展開リクエスト
-            string serviceURI = string.Format("http://ux.nu/hugeurl?url={0}", url);
-            // The request goes through ux.nu, and the expanded URL is taken from the final
-            // response address.
+            string serviceURI = url.ToString();
+            // As in ExpandURL, the expanded URL is taken from the final response address.
             this.ExpandServiceConnector.DownloadStringCompleted += (sender, e) =>
             {
                 //エラー(回線切り替え等)
@@ -208,9 +206,8 @@ namespace Solmetia.WinApp.Lib
                     return;
                 }
 
-                //hugeurl.com返却
                 //展開したURLを抜き出し
-                var fieldInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
+                var fieldInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField) ?? typeof(WebClient).GetField("_webResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
                 // This reads the response of the same client that has just completed, after
                 // redirects.
                 var response = fieldInfo.GetValue(this.ExpandServiceConnector) as HttpWebResponse;

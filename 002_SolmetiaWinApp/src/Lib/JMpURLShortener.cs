@@ -109,7 +109,7 @@ namespace Solmetia.WinApp.Lib
             };
 
             //URL短縮リクエスト
-            string serviceURI = string.Format("http://api.j.mp/shorten?version=2.0.1&format=xml&login={0}&apiKey={1}&longUrl={2}", this.User, this.ApiKey, url);
+            string serviceURI = string.Format("http://api.j.mp/shorten?version=2.0.1&format=xml&login={0}&apiKey={1}&longUrl={2}", this.User, this.ApiKey, Uri.EscapeDataString(url.ToString()));
             // This call blocks until j.mp answers, and network failures surface here as
             // WebException.
             string responseString = ShortenServiceConnector.DownloadString(serviceURI);
@@ -197,7 +197,7 @@ namespace Solmetia.WinApp.Lib
             };
 
             //URL短縮リクエスト
-            string serviceURI = string.Format("http://api.j.mp/shorten?version=2.0.1&format=xml&login={0}&apiKey={1}&longUrl={2}", this.User, this.ApiKey, url);
+            string serviceURI = string.Format("http://api.j.mp/shorten?version=2.0.1&format=xml&login={0}&apiKey={1}&longUrl={2}", this.User, this.ApiKey, Uri.EscapeDataString(url.ToString()));
             // The handler is attached before the download starts, so the completion cannot be
             // missed; each call uses a fresh client, so a client never has more than one handler.
             this.ShortenServiceConnector.DownloadStringCompleted += (sender, e) =>

@@ -105,8 +105,8 @@ namespace Solmetia.WinApp.Lib
             // The body is thrown away; only the address reached after redirects is used.
             this.ExpandServiceConnector.DownloadString(url);
             // This reads a non-public WebClient field, so it depends on the framework's internal
-            // layout.
-            FieldInfo MemberInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
+            // layout: m_WebResponse on .NET Framework, _webResponse on Mono.
+            FieldInfo MemberInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField) ?? typeof(WebClient).GetField("_webResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
             HttpWebResponse Response = MemberInfo.GetValue(this.ExpandServiceConnector) as HttpWebResponse;
 
             return Response.ResponseUri;
@@ -177,9 +177,8 @@ namespace Solmetia.WinApp.Lib
             if (url.Host != "p.tl") throw new ArgumentException("p.tlによって短縮されたURLではありません。", "url");
 
             ExpandServiceConnector = new WebClient { Encoding = Encoding.UTF8 };
-            // The request goes through ux.nu with the short URL as a query parameter, and the
-            // result is the final response URI.
-            string Url = string.Format("http://ux.nu/hugeurl?url={0}", url);
+            // As in ExpandURL, the result is the final response URI.
+            string Url = url.ToString();
 
             this.ExpandServiceConnector.DownloadStringCompleted += (sender, e) =>
             {
@@ -187,7 +186,7 @@ namespace Solmetia.WinApp.Lib
                     this.OnExpandURLFinished(new ExpandURLFinishedEventArgs(url, null, e.Error));
                 else
                 {
-                    FieldInfo MemberInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
+                    FieldInfo MemberInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField) ?? typeof(WebClient).GetField("_webResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
                     HttpWebResponse Response = MemberInfo.GetValue(this.ExpandServiceConnector) as HttpWebResponse;
                     this.OnExpandURLFinished(new ExpandURLFinishedEventArgs(url, Response.ResponseUri, null));
                 }

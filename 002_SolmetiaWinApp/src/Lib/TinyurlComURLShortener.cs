@@ -74,7 +74,7 @@ namespace Solmetia.WinApp.Lib
             };
 
             //URL短縮リクエスト
-            string serviceURI = string.Format("http://tinyurl.com/api-create.php?url={0}", url);
+            string serviceURI = string.Format("http://tinyurl.com/api-create.php?url={0}", Uri.EscapeDataString(url.ToString()));
             // api-create.php returns the short URL as plain text.
             string responseString = ShortenServiceConnector.DownloadString(serviceURI);
 
@@ -110,9 +110,9 @@ namespace Solmetia.WinApp.Lib
             string responseString = this.ExpandServiceConnector.DownloadString(url);
 
             //レスポンスから展開したURLを抜き出す
-            var fieldInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
-            // The body is unused. WebClient's private m_WebResponse field holds the last response,
-            // whose ResponseUri is the address after redirects, which is the expanded URL.
+            var fieldInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField) ?? typeof(WebClient).GetField("_webResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
+            // The body is unused. WebClient's private field m_WebResponse (_webResponse on Mono) holds
+            // the last response, whose ResponseUri is the address after redirects, the expanded URL.
             var response = fieldInfo.GetValue(this.ExpandServiceConnector) as HttpWebResponse;
 
             // This throws NullReferenceException if the field holds no HttpWebResponse.
@@ -138,7 +138,7 @@ namespace Solmetia.WinApp.Lib
             };
 
             //URL短縮リクエスト
-            string serviceURI = string.Format("http://tinyurl.com/api-create.php?url={0}", url);
+            string serviceURI = string.Format("http://tinyurl.com/api-create.php?url={0}", Uri.EscapeDataString(url.ToString()));
             // The handler is attached before the request starts, and a fresh client per call means
             // exactly one handler runs.
             this.ShortenServiceConnector.DownloadStringCompleted += (sender, e) =>
@@ -192,8 +192,8 @@ namespace Solmetia.WinApp.Lib
             };
 
             //URL展開リクエスト
-            string serviceURI = string.Format("http://ux.nu/hugeurl?url={0}", url);
-            // The request goes through ux.nu, and the result is the final address after redirects.
+            string serviceURI = url.ToString();
+            // As in ExpandURL, the result is the final address after redirects.
             this.ExpandServiceConnector.DownloadStringCompleted += (sender, e) =>
             {
                 //エラー(回線切り替え等)
@@ -203,9 +203,8 @@ namespace Solmetia.WinApp.Lib
                     return;
                 }
 
-                //hugeurl.com返却
                 //展開したURLを抜き出し
-                var fieldInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
+                var fieldInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField) ?? typeof(WebClient).GetField("_webResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
                 // This reads the response of the client that has just completed.
                 var response = fieldInfo.GetValue(this.ExpandServiceConnector) as HttpWebResponse;
 
