@@ -415,7 +415,7 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
         {
             // An empty path means no external viewer is configured, so nothing is launched. The
             // stream URL is passed as the viewer's command-line argument.
-            if (Settings.Setting.IronLivetubePath != "")
+            if (!String.IsNullOrEmpty(Settings.Setting.IronLivetubePath))
             {
                 Process.Start(Settings.Setting.IronLivetubePath,
                               this.LiveData.LiveCollection.First(xs => xs.Title == LiveList.SelectedItems[0].SubItems[0].Text).Url.ToString());
@@ -423,7 +423,10 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
         }
 
         private void ShowVersionInfoMenu_Click(object sender, EventArgs e)
-        { }
+        {
+            var name = typeof(MainWindow).Assembly.GetName();
+            MessageBox.Show(name.Name + " バージョン " + name.Version, "バージョン情報");
+        }
 
         /// <summary>
         /// Each context-menu handler forwards to the matching main-menu item, so the logic lives in

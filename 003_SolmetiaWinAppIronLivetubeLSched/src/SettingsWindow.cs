@@ -770,7 +770,8 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
                 }
                 else
                 {
-                    this.FavoriteList.Items.Add(string.Format("[{0}] {1}", this.AddFavoriteByLiveAuthorButton.Checked ? "配信者名" : (this.AddFavoriteByLiveTitleButton.Checked ? "配信名" : "タグ"), this.AddFavoriteTextBox.Text));
+                    // The favourite is stored before its entry is added, since the list box may
+                    // draw the entry at once and FavoriteList_DrawItem looks the favourite up.
                     Settings.Setting.FavoriteList.Add(new Favorite
                     {
                         FavoriteString = this.AddFavoriteTextBox.Text,
@@ -778,6 +779,7 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
                         TextColor = this.PreviewTextColorTextBox.BackColor,
                         BackgroundColor = this.PreviewBackgroundColorTextbox.BackColor,
                     });
+                    this.FavoriteList.Items.Add(string.Format("[{0}] {1}", this.AddFavoriteByLiveAuthorButton.Checked ? "配信者名" : (this.AddFavoriteByLiveTitleButton.Checked ? "配信名" : "タグ"), this.AddFavoriteTextBox.Text));
                     this.AddFavoriteTextBox.Text = "";
                 }
             }
