@@ -39,11 +39,12 @@ namespace Codeplex.Data
         }
 
         /// <summary>
-        /// Converts this JSON value to T.
+        /// Converts this JSON value to T (through its text: Mono's ConvertToType cannot make a list
+        /// from the object[] that DeserializeObject gives for an array).
         /// </summary>
         public T Deserialize<T>()
         {
-            return Serializer.ConvertToType<T>(value);
+            return Serializer.Deserialize<T>(Serializer.Serialize(value));
         }
     }
 }
