@@ -120,7 +120,7 @@ namespace Solmetia.WinApp.IronLivetube
     public class LivetubeInformation
     {
         System.IDisposable Timer;
-        Uri LiveUrl;
+        public Uri LiveUrl;
         public bool IsLoading = false;
 
         public string LiveTitle { get; set; }

@@ -9,7 +9,6 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
 using Codeplex.Data;
-using System.Reflection;
 
 namespace Solmetia.WinApp.IronLivetube
 {
@@ -196,22 +195,22 @@ namespace Solmetia.WinApp.IronLivetube
                 switch (GlobalValues.Setting.SelectedServer)
                 {
                     case LivetubeServers.Default:
-                        url.Insert(0, "");
+                        url = url.Insert(7, "");
                         break;
                     case LivetubeServers.H:
-                        url.Insert(0, "h.");
+                        url = url.Insert(7, "h.");
                         break;
                     case LivetubeServers.Large03:
-                        url.Insert(0, "large03.");
+                        url = url.Insert(7, "large03.");
                         break;
                     case LivetubeServers.Large04:
-                        url.Insert(0, "large04.");
+                        url = url.Insert(7, "large04.");
                         break;
                     case LivetubeServers.Large05:
-                        url.Insert(0, "large05.");
+                        url = url.Insert(7, "large05.");
                         break;
                     case LivetubeServers.Tes01:
-                        url.Insert(0, "tes01.");
+                        url = url.Insert(7, "tes01.");
                         break;
                 }
             }
@@ -318,9 +317,7 @@ namespace Solmetia.WinApp.IronLivetube
             }
 
             //BanList解析
-            var r = CommentReader.GetType()
-                .InvokeMember("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField, null, CommentReader, null) as HttpWebResponse;
-            string header = r.Headers["X-JSON"];
+            string header = CommentReader.ResponseHeaders["X-JSON"];
             DynamicJson banList = DynamicJson.Parse(header).cc;
             var banComments = banList.Deserialize<List<int>>();
             (CommentContainer.Where(s => s.IsBanned).Select(s => s.Number) as IEnumerable<int>).Let(recentBannedComments =>
@@ -350,12 +347,15 @@ namespace Solmetia.WinApp.IronLivetube
         public void RefreshConnection()
         {
 
+            // A busy request is cancelled, and its completion requests the page again.
             if (CommentReader.IsBusy)
             {
                 CommentReader.CancelAsync();
             }
-
-            CommentReader.DownloadStringAsync(new Uri(string.Format(@"http://livetube.cc/stream/{0}.comments.{1}", StreamId, CommentContainer.Count)));
+            else
+            {
+                CommentReader.DownloadStringAsync(new Uri(string.Format(@"http://livetube.cc/stream/{0}.comments.{1}", StreamId, CommentContainer.Count)));
+            }
 
         }
 
@@ -483,7 +483,7 @@ namespace Solmetia.WinApp.IronLivetube
 
             if (e.Error != null)
             {
-                NotifyBanCommentFinished(userState.id, false, e.Error);
+                NotifyUnBanCommentFinished(userState.id, false, e.Error);
             }
             else
             {
@@ -492,11 +492,11 @@ namespace Solmetia.WinApp.IronLivetube
                 if (result == "alert( 'マークしました(0)');")
                 {
                     (CommentContainer[(int)userState.id]).IsBanned = false;
-                    NotifyBanCommentFinished(userState.id, true, null);
+                    NotifyUnBanCommentFinished(userState.id, true, null);
                 }
                 else
                 {
-                    NotifyBanCommentFinished(userState.id, false, new Exception(@"コメントのBAN解除に失敗しました(ID : " + userState.id + ")"));
+                    NotifyUnBanCommentFinished(userState.id, false, new Exception(@"コメントのBAN解除に失敗しました(ID : " + userState.id + ")"));
                 }
 
             }

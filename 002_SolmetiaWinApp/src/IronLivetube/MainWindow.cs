@@ -253,10 +253,9 @@ namespace Solmetia.WinApp.IronLivetube
 					// 表示されていないコメントがある場合
 					if (UnShowCommentCount > 0)
 					{
-						// TakeLast is used on the assumption that the listed rows are the held
-						// ones missing from the end of the container. The split by name and
-						// broadcaster matches the one in OnCaughtComment.
-						LivetubeComments.CommentContainer.TakeLast(UnShowCommentCount).ToObservable()
+						// Trimming drops the oldest rows, so the missing ones are the first held
+						// ones. The split by name and broadcaster matches the one in OnCaughtComment.
+						LivetubeComments.CommentContainer.Take(UnShowCommentCount).ToObservable()
 							.Let(xs =>
 							{
 								xs.Where(c => c.Name == "")
@@ -449,9 +448,9 @@ namespace Solmetia.WinApp.IronLivetube
 				OpenLiveFromStreamIDMenuItem.Enabled = false;
 				OpenLiveFromLiveListMenuItem.Enabled = false;
 
-				// Here only the comment reader is given the stream ID. The info reader is linked
-				// to it through LiveInfo.
+				// The info reader loads the live's stream page, since no page address is known.
 				LivetubeComments.LoadAsync(ID);
+				LivetubeLiveInfo.LoadAsync(new Uri("http://livetube.cc/stream/" + ID));
 			}
 		}
 
@@ -510,7 +509,7 @@ namespace Solmetia.WinApp.IronLivetube
 
 		private void PlayLiveMenuItem_Click(object sender, EventArgs e)
 		{
-
+			System.Diagnostics.Process.Start(LivetubeLiveInfo.LiveUrl.ToString());
 		}
 
 		private void ExitApplicationMenuItem_Click(object sender, EventArgs e)
@@ -614,46 +613,46 @@ namespace Solmetia.WinApp.IronLivetube
 							xs.ForeColor = SystemColors.WindowText;
 						}));
 
-					if (!FindConditions.IsUseRegex)
-					{
-						// Each row is matched as its column texts joined with a space after each
-						// one, so a pattern can match across column boundaries. When IgnoreCase is
-						// set, both the row text and the pattern are lowered.
-						LivetubeCommentsList.Items.Cast<ListViewItem>()
-							.Select((l, i) => new
-							{
-								Item = new string(l.SubItems
-								.Cast<ListViewItem.ListViewSubItem>()
-								.Let(xs =>
-								{
-									string str = "";
-									xs.ForEach(xi => str += xi.Text + " ");
-									return str;
-								})
-								.ToArray()),
-								Index = i
-							})
-							.Let(ts => FindConditions.IgnoreCase ?
-								ts.Where(xs => xs.Item.ToLower().Contains(FindConditions.Pattern.ToLower())):
-								ts.Where(xs => xs.Item.Contains(FindConditions.Pattern)))
-							.Select(xs => xs.Index)
-							.ForEach(i => FindResult.Add(i));  
-						
-						// The first hit is selected and scrolled to, and every hit is highlighted.
-						// FindResult holds list positions, so it is only valid until the list is
-						// re-sorted or trimmed.
-						if (FindResult.Count > 0)
+					// Each row is matched as its column texts joined with a space after each
+					// one, so a pattern can match across column boundaries. When IgnoreCase is
+					// set, both the row text and the pattern are lowered (a regular expression is
+					// matched with RegexOptions.IgnoreCase instead).
+					LivetubeCommentsList.Items.Cast<ListViewItem>()
+						.Select((l, i) => new
 						{
-							CurrentShowingFindResultIndex = 0;
-							LivetubeCommentsList.Items[FindResult[CurrentShowingFindResultIndex]].Selected = true;
-							LivetubeCommentsList.EnsureVisible(FindResult[CurrentShowingFindResultIndex]);
-							FindResult.ForEach(i => LivetubeCommentsList.Items[i].SubItems.Cast<ListViewItem.ListViewSubItem>()
-								.ForEach(s =>
-								{
-									s.BackColor = System.Drawing.Color.LemonChiffon;
-									s.ForeColor = SystemColors.WindowText;
-								}));
-						}
+							Item = new string(l.SubItems
+							.Cast<ListViewItem.ListViewSubItem>()
+							.Let(xs =>
+							{
+								string str = "";
+								xs.ForEach(xi => str += xi.Text + " ");
+								return str;
+							})
+							.ToArray()),
+							Index = i
+						})
+						.Let(ts => FindConditions.IsUseRegex ?
+							ts.Where(xs => Regex.IsMatch(xs.Item, FindConditions.Pattern, FindConditions.IgnoreCase ? RegexOptions.IgnoreCase : RegexOptions.None)) :
+							FindConditions.IgnoreCase ?
+							ts.Where(xs => xs.Item.ToLower().Contains(FindConditions.Pattern.ToLower())):
+							ts.Where(xs => xs.Item.Contains(FindConditions.Pattern)))
+						.Select(xs => xs.Index)
+						.ForEach(i => FindResult.Add(i));  
+					
+					// The first hit is selected and scrolled to, and every hit is highlighted.
+					// FindResult holds list positions, so it is only valid until the list is
+					// re-sorted or trimmed.
+					if (FindResult.Count > 0)
+					{
+						CurrentShowingFindResultIndex = 0;
+						LivetubeCommentsList.Items[FindResult[CurrentShowingFindResultIndex]].Selected = true;
+						LivetubeCommentsList.EnsureVisible(FindResult[CurrentShowingFindResultIndex]);
+						FindResult.ForEach(i => LivetubeCommentsList.Items[i].SubItems.Cast<ListViewItem.ListViewSubItem>()
+							.ForEach(s =>
+							{
+								s.BackColor = System.Drawing.Color.LemonChiffon;
+								s.ForeColor = SystemColors.WindowText;
+							}));
 					}
 				};
 
@@ -1339,9 +1338,8 @@ namespace Solmetia.WinApp.IronLivetube
 		{
 			if (success)
 			{
-				// The id is used directly as the row position in the list, not matched against
-				// column 0. It must be less than Items.Count.
-				LivetubeCommentsList.Items[id].SubItems.Cast<ListViewItem.ListViewSubItem>().ForEach(s => s.BackColor = System.Drawing.Color.Gray);
+				// The row is found by its number in column 0, wherever sorting or trimming put it.
+				LivetubeCommentsList.Items.Cast<ListViewItem>().Where(r => r.SubItems[0].Text == id.ToString()).ForEach(r => r.SubItems.Cast<ListViewItem.ListViewSubItem>().ForEach(s => s.BackColor = System.Drawing.Color.Gray));
                 SetProcessingText("コメント(ID : " + id + ")は荒らしコメントとしてマークされました。");
 			}
 			else
@@ -1360,9 +1358,8 @@ namespace Solmetia.WinApp.IronLivetube
 		{
 			if (success)
 			{
-                // The id is used as the row position here as well. The background goes back to the
-                // window color to undo the gray mark.
-                LivetubeCommentsList.Items[id].SubItems.Cast<ListViewItem.ListViewSubItem>().ForEach(s => s.BackColor = System.Drawing.SystemColors.Window);
+                // The background goes back to the window color to undo the gray mark.
+                LivetubeCommentsList.Items.Cast<ListViewItem>().Where(r => r.SubItems[0].Text == id.ToString()).ForEach(r => r.SubItems.Cast<ListViewItem.ListViewSubItem>().ForEach(s => s.BackColor = System.Drawing.SystemColors.Window));
 				SetProcessingText("コメント(ID : " + id + ")は荒らしコメントではないとしてマークを解除されました。");
 			}
 			else
@@ -1372,25 +1369,15 @@ namespace Solmetia.WinApp.IronLivetube
 		}
 
         /// <summary>
-        /// Refreshes the gray marks from a full list. Positions past the end of the list are
-        /// skipped, because rows may have been trimmed or not yet added.
+        /// Refreshes the gray marks from a full list. Rows are found by their number; numbers of
+        /// rows trimmed or not yet added match none.
         /// </summary>
         private void OnBannedCommentsListFinished(IEnumerable<int> unBannedComment, IEnumerable<int> bannedComment)
         {
-            unBannedComment.ForEach(i =>
-                {
-                    if (LivetubeCommentsList.Items.Count > i)
-                    {
-                        LivetubeCommentsList.Items[i].SubItems.Cast<ListViewItem.ListViewSubItem>().ForEach(s => s.BackColor = System.Drawing.SystemColors.Window);
-                    }
-                });
-            bannedComment.ForEach(i => 
-                {
-                    if (LivetubeCommentsList.Items.Count > i)
-                    {
-                        LivetubeCommentsList.Items[i].SubItems.Cast<ListViewItem.ListViewSubItem>().ForEach(s => s.BackColor = System.Drawing.Color.Gray);
-                    }
-                });
+            unBannedComment.ForEach(i => LivetubeCommentsList.Items.Cast<ListViewItem>().Where(r => r.SubItems[0].Text == i.ToString())
+                .ForEach(r => r.SubItems.Cast<ListViewItem.ListViewSubItem>().ForEach(s => s.BackColor = System.Drawing.SystemColors.Window)));
+            bannedComment.ForEach(i => LivetubeCommentsList.Items.Cast<ListViewItem>().Where(r => r.SubItems[0].Text == i.ToString())
+                .ForEach(r => r.SubItems.Cast<ListViewItem.ListViewSubItem>().ForEach(s => s.BackColor = System.Drawing.Color.Gray)));
         }
 
 		/// <summary>
@@ -1400,9 +1387,9 @@ namespace Solmetia.WinApp.IronLivetube
 		/// <param name="host">取得したリモートホストのIPアドレス</param>
 		private void OnGetHostFinished(int id, string host)
 		{
-			// Single requires exactly one row whose number column equals the id. If the row was
-			// trimmed or appears twice, it throws. The host goes into column 6.
-			LivetubeCommentsList.Items.Cast<ListViewItem>().Single(s => s.SubItems[0].Text == id.ToString()).Let(s => s.SubItems[6].Text = host);
+			// The host goes into column 6 of the row whose number column equals the id, if it is
+			// still listed.
+			LivetubeCommentsList.Items.Cast<ListViewItem>().Where(s => s.SubItems[0].Text == id.ToString()).ForEach(s => s.SubItems[6].Text = host);
 		}
 
 		/// <summary>
