@@ -153,12 +153,13 @@ namespace StandIn
             }
             else
             {
-                // The live page: /{author}/{title}, each part URL-encoded.
+                // The live page: /{author}/{title}, each part URL-encoded, and its stream page
+                // /stream/{id} (what the comment viewer loads for a live opened by its stream ID).
                 var parts = path.Split('/').Select(Uri.UnescapeDataString).ToArray();
                 string page = null;
                 lock (Sync)
                 {
-                    var live = parts.Length == 3 ? State.Lives.FirstOrDefault(l => l.Author == parts[1] && l.Title == parts[2]) : null;
+                    var live = parts.Length == 3 ? State.Lives.FirstOrDefault(l => l.Author == parts[1] && l.Title == parts[2]) ?? (parts[1] == "stream" ? State.FindLive(parts[2]) : null) : null;
                     if (live != null) page = LivePage(live);
                 }
                 if (page == null)
