@@ -25,7 +25,7 @@ namespace Solmetia.WinApp.IronLivetube
         /// <summary>
         /// 読み上げタイマーを表すIDisposable型オブジェクトです
         /// </summary>
-        private IDisposable ReadTimer = null;
+        private IDisposable ReadTimer = System.Reactive.Disposables.Disposable.Empty;
         /// <summary>
         /// ロック用
         /// </summary>
