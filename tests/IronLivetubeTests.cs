@@ -466,6 +466,19 @@ namespace Tests
         }
 
         [Fact]
+        public void Shorten_ReplacesEachURLOfTheCommentBox_AndKeepsTheWordsAround()
+        {
+            using (var window = Window())
+            {
+                var box = F<TextBox>(window, "CommentTextBox");
+                box.Text = "a http://example.com/p?q=1 b https://example.org/x";
+                Call(window, "ShortenURLBitlyMenuItem_Click");
+                Until(() => !box.Text.Contains("example"));
+                Assert.Matches(@"^a http://bit\.ly/\w+ b http://bit\.ly/\w+$", box.Text);
+            }
+        }
+
+        [Fact]
         public void Copy_WholeComments_TheirText_AndTheirURLs()
         {
             using (var window = Filled(C(0, "see http://example.com/a and https://example.org/b?x=1", "", "AbCd1234"), C(1, "plain", "太郎")))

@@ -813,7 +813,7 @@ namespace Solmetia.WinApp.IronLivetube
 		{
 			// Each URL gets its own shortener request. URLs already on a listed shortening service
 			// are skipped so they are not shortened twice.
-			Regex.Matches(CommentTextBox.Text, @"http(s)?://([\w-]+\.)+[\w-]+(/[\w- ./?%&=]*)?").Cast<Match>().ForEach(ms =>
+			Regex.Matches(CommentTextBox.Text, @"http(s)?://([\w-]+\.)+[\w-]+(/[-\w./?%&=]*)?").Cast<Match>().ForEach(ms =>
 				{
 					// どれかの URL 短縮サービスに含まれる URL の場合は処理を行わない
 					if (GlobalValues.SupportedShortenServices.Any(ms.Value.Contains)) return;
@@ -840,7 +840,7 @@ namespace Solmetia.WinApp.IronLivetube
 
 		private void ShortenURLJMpMenuItem_Click(object sender, EventArgs e)
 		{
-			Regex.Matches(CommentTextBox.Text, @"http(s)?://([\w-]+\.)+[\w-]+(/[\w- ./?%&=]*)?").Cast<Match>().ForEach(ms =>
+			Regex.Matches(CommentTextBox.Text, @"http(s)?://([\w-]+\.)+[\w-]+(/[-\w./?%&=]*)?").Cast<Match>().ForEach(ms =>
 				{
 					// どれかの URL 短縮サービスに含まれる URL の場合は処理を行わない
 					if (GlobalValues.SupportedShortenServices.Any(ms.Value.Contains)) return;
@@ -863,7 +863,7 @@ namespace Solmetia.WinApp.IronLivetube
 
 		private void ShortenURLIsGdMenuItem_Click(object sender, EventArgs e)
 		{
-			Regex.Matches(CommentTextBox.Text, @"http(s)?://([\w-]+\.)+[\w-]+(/[\w- ./?%&=]*)?").Cast<Match>().ForEach(ms =>
+			Regex.Matches(CommentTextBox.Text, @"http(s)?://([\w-]+\.)+[\w-]+(/[-\w./?%&=]*)?").Cast<Match>().ForEach(ms =>
 				{
 					// どれかの URL 短縮サービスに含まれる URL の場合は処理を行わない
 					if (GlobalValues.SupportedShortenServices.Any(ms.Value.Contains)) return;
@@ -887,7 +887,7 @@ namespace Solmetia.WinApp.IronLivetube
 
 		private void ShortenURLUxNuMenuItem_Click(object sender, EventArgs e)
 		{
-			Regex.Matches(CommentTextBox.Text, @"http(s)?://([\w-]+\.)+[\w-]+(/[\w- ./?%&=]*)?").Cast<Match>().ForEach(ms =>
+			Regex.Matches(CommentTextBox.Text, @"http(s)?://([\w-]+\.)+[\w-]+(/[-\w./?%&=]*)?").Cast<Match>().ForEach(ms =>
 				{
 					// どれかの URL 短縮サービスに含まれる URL の場合は処理を行わない
 					if (GlobalValues.SupportedShortenServices.Any(ms.Value.Contains)) return;
@@ -910,7 +910,7 @@ namespace Solmetia.WinApp.IronLivetube
 
 		private void ShortenURLPTlMenuItem_Click(object sender, EventArgs e)
 		{
-			Regex.Matches(CommentTextBox.Text, @"http(s)?://([\w-]+\.)+[\w-]+(/[\w- ./?%&=]*)?").Cast<Match>().ForEach(ms =>
+			Regex.Matches(CommentTextBox.Text, @"http(s)?://([\w-]+\.)+[\w-]+(/[-\w./?%&=]*)?").Cast<Match>().ForEach(ms =>
 				{
 					// どれかの URL 短縮サービスに含まれる URL の場合は処理を行わない
 					if (GlobalValues.SupportedShortenServices.Any(ms.Value.Contains)) return;
