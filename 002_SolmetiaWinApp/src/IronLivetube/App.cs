@@ -61,7 +61,7 @@ namespace Solmetia.WinApp.IronLivetube {
             this.IsIgnoreCaseCheckBox.Name = "IsIgnoreCaseCheckBox";
             this.IsIgnoreCaseCheckBox.Size = new System.Drawing.Size(123, 22);
             this.IsIgnoreCaseCheckBox.TabIndex = 2;
-            this.IsIgnoreCaseCheckBox.Text = "大小文字を無視";
+            this.IsIgnoreCaseCheckBox.Text = "英大小文字を無視";
             this.IsIgnoreCaseCheckBox.UseVisualStyleBackColor = true;
             this.IsIgnoreCaseCheckBox.CheckedChanged += new System.EventHandler(this.IsIgnoreCaseCheckBox_CheckedChanged);
             // 
