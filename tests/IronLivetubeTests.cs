@@ -37,44 +37,9 @@ namespace Tests
             Context.Dispose();
         }
 
-        /// <summary>
-        /// This thread's context while the test runs: what WebClient and Rx post back waits until
-        /// Until runs it here.
-        /// </summary>
-        sealed class Pump : SynchronizationContext, IDisposable
-        {
-            readonly SynchronizationContext SavedContext = Current;
-            readonly ConcurrentQueue<Action> Posted = new ConcurrentQueue<Action>();
-            public Pump() { SetSynchronizationContext(this); }
-            public void Dispose() { SetSynchronizationContext(SavedContext); }
-            public override void Post(SendOrPostCallback d, object state) { Posted.Enqueue(() => d(state)); }
-            public void Run()
-            {
-                Action posted;
-                while (Posted.TryDequeue(out posted)) posted();
-            }
-        }
-
         void Until(Func<bool> done)
         {
-            var end = DateTime.UtcNow.AddSeconds(20);
-            while (!done() && DateTime.UtcNow < end)
-            {
-                Context.Run();
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            Assert.True(done());
-        }
-
-        static T F<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        static void Call(object o, string name, params object[] args)
-        {
-            o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args.Length == 0 ? new object[] { null, EventArgs.Empty } : args);
+            Pump.Until(done, Context);
         }
 
         static string Tag()
@@ -122,16 +87,16 @@ namespace Tests
                 var dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
                 if (dialog == null) return;
                 timer.Dispose();
-                F<TextBox>(dialog, box).Text = text;
-                Call(dialog, "OpenLiveButton_Click");
+                Pump.Field<TextBox>(dialog, box).Text = text;
+                Pump.Call(dialog, "OpenLiveButton_Click");
             };
             timer.Start();
-            Call(window, handler);
+            Pump.Call(window, handler);
         }
 
         static void Close(MainWindow window)
         {
-            Call(window, "CloseLiveMenuItem_Click");
+            Pump.Call(window, "CloseLiveMenuItem_Click");
             window.Dispose();
         }
 
@@ -141,8 +106,8 @@ namespace Tests
         MainWindow Filled(params LivetubeCommentData[] comments)
         {
             var window = Window();
-            F<LivetubeCommentReader>(window, "LivetubeComments").CommentContainer = comments.ToList();
-            Call(window, "OnCaughtComment", (IEnumerable<LivetubeCommentData>)comments);
+            Pump.Field<LivetubeCommentReader>(window, "LivetubeComments").CommentContainer = comments.ToList();
+            Pump.Call(window, "OnCaughtComment", (IEnumerable<LivetubeCommentData>)comments);
             return window;
         }
 
@@ -153,7 +118,7 @@ namespace Tests
 
         static ListView List(MainWindow window)
         {
-            return F<ListView>(window, "LivetubeCommentsList");
+            return Pump.Field<ListView>(window, "LivetubeCommentsList");
         }
 
         static string[] Cells(ListViewItem row)
@@ -188,7 +153,7 @@ namespace Tests
             try
             {
                 Open<OpenLiveFromURLWindow>(window, "OpenLiveFromURLMenu_Click", "URLTextBox", "http://livetube.cc/hoshino/" + Uri.EscapeDataString("朝の雑談"));
-                var status = F<ToolStripStatusLabel>(window, "LiveStatusText");
+                var status = Pump.Field<ToolStripStatusLabel>(window, "LiveStatusText");
                 Until(() => Row(window, "owner " + tag) != null && status.Text.StartsWith("[視/見]12/345 [流速(Livetube)]"));
                 Assert.Equal("IronLivetube - hoshino : 朝の雑談", window.Text);
 
@@ -218,7 +183,7 @@ namespace Tests
             {
                 Open<OpenLiveFromStreamIDWindow>(window, "OpenLiveFromStreamIDMenuItem_Click", "StreamIDTextBox", Game);
                 Until(() => Row(window, "hello " + tag) != null && window.Text == "IronLivetube - 山田花子 : ゲーム実況 その3");
-                Assert.StartsWith("[視/見]30/1200 ", F<ToolStripStatusLabel>(window, "LiveStatusText").Text);
+                Assert.StartsWith("[視/見]30/1200 ", Pump.Field<ToolStripStatusLabel>(window, "LiveStatusText").Text);
                 Assert.Equal("ファン", Row(window, "hello " + tag).SubItems[3].Text);
             }
             finally
@@ -240,9 +205,9 @@ namespace Tests
         {
             foreach (var entry in new[] { Tuple.Create("", emptyError), Tuple.Create(bad, badError), Tuple.Create(good, badError) })
             {
-                F<TextBox>(dialog, box).Text = entry.Item1;
-                Call(dialog, "OpenLiveButton_Click");
-                Assert.Equal("    " + entry.Item2, F<Label>(dialog, "ErrorMessageTextBox").Text);
+                Pump.Field<TextBox>(dialog, box).Text = entry.Item1;
+                Pump.Call(dialog, "OpenLiveButton_Click");
+                Assert.Equal("    " + entry.Item2, Pump.Field<Label>(dialog, "ErrorMessageTextBox").Text);
             }
             Assert.Equal(new object[] { good, DialogResult.OK }, new object[] { dialog.Tag, dialog.DialogResult });
         }
@@ -255,15 +220,15 @@ namespace Tests
             try
             {
                 Open<OpenLiveFromStreamIDWindow>(window, "OpenLiveFromStreamIDMenuItem_Click", "StreamIDTextBox", Game);
-                Until(() => F<SplitContainer>(window, "splitContainer1").Panel2.Enabled);
-                var box = F<TextBox>(window, "CommentTextBox");
+                Until(() => Pump.Field<SplitContainer>(window, "splitContainer1").Panel2.Enabled);
+                var box = Pump.Field<TextBox>(window, "CommentTextBox");
                 box.Text = " \n";
-                Call(window, "PostCommentButton_Click");
-                Assert.Equal("    コメント本文が入力されていません。", F<Label>(window, "PostCommentErrorLabel").Text);
+                Pump.Call(window, "PostCommentButton_Click");
+                Assert.Equal("    コメント本文が入力されていません。", Pump.Field<Label>(window, "PostCommentErrorLabel").Text);
 
-                F<TextBox>(window, "NameTextBox").Text = "poster";
+                Pump.Field<TextBox>(window, "NameTextBox").Text = "poster";
                 box.Text = "posted " + tag;
-                Call(window, "CommentTextBox_KeyDown", null, new KeyEventArgs(Keys.Enter | Keys.Shift));
+                Pump.Call(window, "CommentTextBox_KeyDown", null, new KeyEventArgs(Keys.Enter | Keys.Shift));
                 Until(() => Row(window, "posted " + tag) != null && box.Text == "");
                 Assert.Equal("poster", Row(window, "posted " + tag).SubItems[3].Text);
             }
@@ -278,20 +243,20 @@ namespace Tests
         {
             using (var settings = new SettingsWindow(new LivetubeCommentReader()))
             {
-                var status = F<Label>(settings, "LoginStatusLabel");
+                var status = Pump.Field<Label>(settings, "LoginStatusLabel");
                 foreach (var attempt in new[] { new[] { "nobody", "x", "ログインに失敗しました: ユーザーIDが存在しません" },
                                                 new[] { "hoshino", "x", "ログインに失敗しました: ユーザーIDとパスワードが一致しません" },
                                                 new[] { "hoshino", "hoshi-pass", "hoshino でログインしています" } })
                 {
-                    F<TextBox>(settings, "UserIDTextBox").Text = attempt[0];
-                    F<TextBox>(settings, "PasswordTextBox").Text = attempt[1];
-                    Call(settings, "LoginButton_Click");
+                    Pump.Field<TextBox>(settings, "UserIDTextBox").Text = attempt[0];
+                    Pump.Field<TextBox>(settings, "PasswordTextBox").Text = attempt[1];
+                    Pump.Call(settings, "LoginButton_Click");
                     Until(() => status.Text == attempt[2]);
                 }
                 Assert.Equal("hoshino", GlobalValues.Setting.LivetubeUserID);
                 Assert.Matches("^sid=[0-9a-f]+$", GlobalValues.Setting.CredentialData.Single());
 
-                Call(settings, "LogoutButton_Click");
+                Pump.Call(settings, "LogoutButton_Click");
                 Assert.Equal(new object[] { "ログインしていません", "", 0 }, new object[] { status.Text, GlobalValues.Setting.LivetubeUserID, GlobalValues.Setting.CredentialData.Length });
             }
         }
@@ -307,17 +272,17 @@ namespace Tests
             {
                 Open<OpenLiveFromStreamIDWindow>(window, "OpenLiveFromStreamIDMenuItem_Click", "StreamIDTextBox", Morning);
                 Until(() => Row(window, "list " + tag) != null);
-                F<LivetubeCommentReader>(window, "LivetubeComments").LoginAsync("hoshino", "hoshi-pass");
+                Pump.Field<LivetubeCommentReader>(window, "LivetubeComments").LoginAsync("hoshino", "hoshi-pass");
                 Until(() => GlobalValues.Setting.CredentialData.Length > 0);
                 // Newest first, so a row's position is no longer its number.
-                Call(window, "LivetubeCommentsList_ColumnClick", null, new ColumnClickEventArgs(0));
+                Pump.Call(window, "LivetubeCommentsList_ColumnClick", null, new ColumnClickEventArgs(0));
                 Func<string, Color> colour = text => Row(window, text).SubItems[2].BackColor;
 
                 Select(window, "ban " + tag);
-                Call(window, "MarkCommentAsNGMenuItem_Click");
+                Pump.Call(window, "MarkCommentAsNGMenuItem_Click");
                 Until(() => colour("ban " + tag) == Color.Gray);
                 Assert.Equal(new[] { Row(window, "ban " + tag).Text }, Numbers(window, r => r.SubItems[2].BackColor == Color.Gray));
-                Call(window, "MarkCommentAsNotNGMenuItem_Click");
+                Pump.Call(window, "MarkCommentAsNotNGMenuItem_Click");
                 Until(() => colour("ban " + tag) == SystemColors.Window);
 
                 // The broadcaster bans and unbans from elsewhere: the next page's X-JSON list tells.
@@ -347,7 +312,7 @@ namespace Tests
                 Open<OpenLiveFromStreamIDWindow>(window, "OpenLiveFromStreamIDMenuItem_Click", "StreamIDTextBox", Morning);
                 // Traces go out one every 3 seconds from the lowest number.
                 Until(() => List(window).Items.Count > 0 && Cells(List(window).Items[0])[6] == "localhost");
-                Assert.Equal("localhost", F<LivetubeCommentReader>(window, "LivetubeComments").CommentContainer[0].Host);
+                Assert.Equal("localhost", Pump.Field<LivetubeCommentReader>(window, "LivetubeComments").CommentContainer[0].Host);
             }
             finally
             {
@@ -416,15 +381,15 @@ namespace Tests
             using (var window = Filled(C(9, "a", "", "", 2), C(10, "b", "yui", "", 1), C(2, "c", "ann", "", 3)))
             {
                 Assert.Equal(new[] { "2", "9", "10" }, Numbers(window));
-                Call(window, "LivetubeCommentsList_ColumnClick", null, new ColumnClickEventArgs(3));
+                Pump.Call(window, "LivetubeCommentsList_ColumnClick", null, new ColumnClickEventArgs(3));
                 Assert.Equal(new[] { "9", "2", "10" }, Numbers(window));
-                Call(window, "LivetubeCommentsList_ColumnClick", null, new ColumnClickEventArgs(3));
+                Pump.Call(window, "LivetubeCommentsList_ColumnClick", null, new ColumnClickEventArgs(3));
                 Assert.Equal(new[] { "10", "2", "9" }, Numbers(window));
                 Assert.Equal(SortOrder.Descending, GlobalValues.Setting.CommentsSortOrder);
-                Call(window, "LivetubeCommentsList_ColumnClick", null, new ColumnClickEventArgs(4));
+                Pump.Call(window, "LivetubeCommentsList_ColumnClick", null, new ColumnClickEventArgs(4));
                 Assert.Equal(new[] { "2", "9", "10" }, Numbers(window));
                 GlobalValues.Setting.IsLockSortOrder = true;
-                Call(window, "LivetubeCommentsList_ColumnClick", null, new ColumnClickEventArgs(4));
+                Pump.Call(window, "LivetubeCommentsList_ColumnClick", null, new ColumnClickEventArgs(4));
                 Assert.Equal(new[] { "2", "9", "10" }, Numbers(window));
             }
         }
@@ -440,11 +405,11 @@ namespace Tests
                 Find(window, "apple", true, false);
                 Assert.Equal(new[] { "0" }, selected());
                 Assert.Equal(new[] { "0", "2", "3" }, Numbers(window, r => r.SubItems[2].BackColor == Color.LemonChiffon));
-                Call(window, "FindNextMenuitem_Click");
-                Call(window, "FindNextMenuitem_Click");
-                Call(window, "FindNextMenuitem_Click");
+                Pump.Call(window, "FindNextMenuitem_Click");
+                Pump.Call(window, "FindNextMenuitem_Click");
+                Pump.Call(window, "FindNextMenuitem_Click");
                 Assert.Equal(new[] { "0" }, selected());
-                Call(window, "FindPreviousMenuItem_Click");
+                Pump.Call(window, "FindPreviousMenuItem_Click");
                 Assert.Equal(new[] { "3" }, selected());
 
                 Find(window, @"^[0-2] \s+a", false, true);
@@ -457,12 +422,12 @@ namespace Tests
         static void Find(MainWindow window, string pattern, bool ignoreCase, bool regex)
         {
             List(window).SelectedItems.Clear();
-            Call(window, "FindMenuItem_Click");
+            Pump.Call(window, "FindMenuItem_Click");
             var find = Application.OpenForms.OfType<FindWindow>().Single();
-            F<TextBox>(find, "FindPatternTextBox").Text = pattern;
-            F<CheckBox>(find, "IsIgnoreCaseCheckBox").Checked = ignoreCase;
-            F<CheckBox>(find, "IsFindWithRegularExpressionsCheckBox").Checked = regex;
-            Call(find, "FindNextButton_Click");
+            Pump.Field<TextBox>(find, "FindPatternTextBox").Text = pattern;
+            Pump.Field<CheckBox>(find, "IsIgnoreCaseCheckBox").Checked = ignoreCase;
+            Pump.Field<CheckBox>(find, "IsFindWithRegularExpressionsCheckBox").Checked = regex;
+            Pump.Call(find, "FindNextButton_Click");
         }
 
         [Fact]
@@ -470,9 +435,9 @@ namespace Tests
         {
             using (var window = Window())
             {
-                var box = F<TextBox>(window, "CommentTextBox");
+                var box = Pump.Field<TextBox>(window, "CommentTextBox");
                 box.Text = "a http://example.com/p?q=1 b https://example.org/x";
-                Call(window, "ShortenURLBitlyMenuItem_Click");
+                Pump.Call(window, "ShortenURLBitlyMenuItem_Click");
                 Until(() => !box.Text.Contains("example"));
                 Assert.Matches(@"^a http://bit\.ly/\w+ b http://bit\.ly/\w+$", box.Text);
             }
@@ -485,11 +450,11 @@ namespace Tests
             {
                 Select(window, "plain", "see http://example.com/a and https://example.org/b?x=1");
                 var date = C(0, "").PostedDate.ToString("M/d H:mm:ss");
-                Call(window, "CopyCommentMenuItem_Click");
+                Pump.Call(window, "CopyCommentMenuItem_Click");
                 Assert.Equal("0 : (AbCd1234) " + date + "\nsee http://example.com/a and https://example.org/b?x=1\n----------\n1 : 太郎 " + C(1, "").PostedDate.ToString("M/d H:mm:ss") + "\nplain", Clipboard.GetText());
-                Call(window, "CopyCommentTextContextMenuItem_Click");
+                Pump.Call(window, "CopyCommentTextContextMenuItem_Click");
                 Assert.Equal("see http://example.com/a and https://example.org/b?x=1\n----------\nplain", Clipboard.GetText());
-                Call(window, "CopyCommentURLMenuItem_Click");
+                Pump.Call(window, "CopyCommentURLMenuItem_Click");
                 Assert.Equal("http://example.com/a\n----------\nhttps://example.org/b?x=1", Clipboard.GetText());
             }
         }

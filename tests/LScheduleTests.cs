@@ -52,49 +52,6 @@ namespace Tests
             Settings.LoadingImage = SavedImage;
         }
 
-        /// <summary>
-        /// The calling thread's context while it lives: it keeps what Rx and WebClient post back
-        /// until Until runs it on this thread. (Mono's WindowsFormsSynchronizationContext posts to
-        /// the thread that made the process's first control, which a test thread need not be.)
-        /// </summary>
-        sealed class Pump : SynchronizationContext, IDisposable
-        {
-            readonly SynchronizationContext Saved = Current;
-            readonly System.Collections.Concurrent.ConcurrentQueue<Action> Posted = new System.Collections.Concurrent.ConcurrentQueue<Action>();
-
-            public Pump() { SetSynchronizationContext(this); }
-            public void Dispose() { SetSynchronizationContext(Saved); }
-            public override void Post(SendOrPostCallback d, object state) { Posted.Enqueue(() => d(state)); }
-
-            public void Run()
-            {
-                Action posted;
-                while (Posted.TryDequeue(out posted)) posted();
-            }
-        }
-
-        static void Until(Func<bool> done)
-        {
-            var end = DateTime.UtcNow.AddSeconds(20);
-            while (!done() && DateTime.UtcNow < end)
-            {
-                (SynchronizationContext.Current as Pump)?.Run();
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            Assert.True(done());
-        }
-
-        static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        static void Call(object o, string name, params object[] args)
-        {
-            o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-        }
-
         static LiveData Live(string title, string author, int listeners = 1, params string[] tags)
         {
             return new LiveData
@@ -110,7 +67,7 @@ namespace Tests
         static MainWindow Window(params LiveData[] lives)
         {
             var window = new MainWindow();
-            var db = Field<LiveDataBase>(window, "LiveData");
+            var db = Pump.Field<LiveDataBase>(window, "LiveData");
             db.EndGetLiveSchedule();
             db.LiveCollection = lives.ToList();
             window.Show();
@@ -120,7 +77,7 @@ namespace Tests
 
         static ListViewItem[] Rows(MainWindow window)
         {
-            return Field<ListView>(window, "LiveList").Items.Cast<ListViewItem>().ToArray();
+            return Pump.Field<ListView>(window, "LiveList").Items.Cast<ListViewItem>().ToArray();
         }
 
         static ListViewItem Row(MainWindow window, string title)
@@ -130,7 +87,7 @@ namespace Tests
 
         static void Click(MainWindow window, string item)
         {
-            Field<ToolStripMenuItem>(window, item).PerformClick();
+            Pump.Field<ToolStripMenuItem>(window, item).PerformClick();
         }
 
         [Fact]
@@ -146,7 +103,7 @@ namespace Tests
             try
             {
                 db.BeginGetLiveSchedule();
-                Until(() => polls.Count == 1);
+                Pump.Until(() => polls.Count == 1);
                 db.EndGetLiveSchedule();
                 var first = polls[0].Item1;
                 Assert.NotEmpty(first);
@@ -159,7 +116,7 @@ namespace Tests
                 File.WriteAllText(StandInHost.WorldPath, Regex.Replace(world, @"(\|\s*" + id + @"\s*\|.*)open", "$1ended")
                     + "\nlive | n3w4l1v3abcde | newcomer | Evening news | news | 2026-12-03 18:00 | 2026-12-03 18:00 | 9 | 10 | open\n");
                 db.BeginGetLiveSchedule();
-                Until(() => polls.Count == 2);
+                Pump.Until(() => polls.Count == 2);
                 db.EndGetLiveSchedule();
                 var evening = polls[1].Item1.Single();
                 Assert.Equal(new[] { "Evening news", "newcomer", "news" }, new[] { evening.Title, evening.Author, evening.Tags.Single() });
@@ -169,7 +126,7 @@ namespace Tests
                 Assert.Equal(first.Length, db.LiveCollection.Count);
 
                 // Every added live's thumbnail arrives, as an image.
-                Until(() => thumbnails.Count == first.Length + 1);
+                Pump.Until(() => thumbnails.Count == first.Length + 1);
                 Assert.All(thumbnails, t => Assert.NotNull(t.Thumbnail));
             }
             finally
@@ -214,13 +171,13 @@ namespace Tests
                     try
                     {
                         // A button answers PerformClick only on the shown tab.
-                        Field<TabControl>(sw, "tabControl1").SelectedIndex = 1;
-                        Field<TextBox>(sw, "AddFavoriteTextBox").Text = "fan";
-                        Field<Button>(sw, "AddFavoriteButton").PerformClick();
-                        Field<TabControl>(sw, "tabControl1").SelectedIndex = 2;
-                        Field<TextBox>(sw, "AddFilteringTextBox").Text = "troll";
-                        Field<Button>(sw, "AddFilteringButton").PerformClick();
-                        Field<ComboBox>(sw, "ViewModeBox").SelectedItem = "大きなアイコン";
+                        Pump.Field<TabControl>(sw, "tabControl1").SelectedIndex = 1;
+                        Pump.Field<TextBox>(sw, "AddFavoriteTextBox").Text = "fan";
+                        Pump.Field<Button>(sw, "AddFavoriteButton").PerformClick();
+                        Pump.Field<TabControl>(sw, "tabControl1").SelectedIndex = 2;
+                        Pump.Field<TextBox>(sw, "AddFilteringTextBox").Text = "troll";
+                        Pump.Field<Button>(sw, "AddFilteringButton").PerformClick();
+                        Pump.Field<ComboBox>(sw, "ViewModeBox").SelectedItem = "大きなアイコン";
                         sw.Refresh();
                     }
                     finally
@@ -236,7 +193,7 @@ namespace Tests
                 Assert.Equal(Color.Orange, Settings.Setting.FavoriteList.Single().BackgroundColor);
                 Assert.Equal(new[] { "game", "talk" }, Rows(window).Select(r => r.Text));
                 Assert.Equal(Color.Orange, Row(window, "talk").BackColor);
-                Assert.Equal(View.LargeIcon, Field<ListView>(window, "LiveList").View);
+                Assert.Equal(View.LargeIcon, Pump.Field<ListView>(window, "LiveList").View);
             }
         }
 
@@ -250,7 +207,7 @@ namespace Tests
             File.Delete(output);
             using (var window = Window(Live("talk", "fan"), Live("game", "other")))
             {
-                var list = Field<ListView>(window, "LiveList");
+                var list = Pump.Field<ListView>(window, "LiveList");
                 Row(window, "talk").Selected = true;
                 Click(window, "SetFavoriteMenuStrip");
                 Assert.Equal(new[] { Color.White, Color.Orange }, new[] { Row(window, "talk").ForeColor, Row(window, "talk").BackColor });
@@ -263,7 +220,7 @@ namespace Tests
 
                 Settings.Setting.IronLivetubePath = script;
                 Click(window, "InvokeIronLivetubeMenuStrip");
-                Until(() => File.Exists(output) && File.ReadAllText(output).Length > 0);
+                Pump.Until(() => File.Exists(output) && File.ReadAllText(output).Length > 0);
                 Assert.Equal("http://livetube.cc/fan/talk\n", File.ReadAllText(output));
 
                 Click(window, "SetFilteringMenuStrip");
@@ -294,12 +251,12 @@ namespace Tests
         {
             using (var window = Window(Live("b", "x", 10), Live("c", "x", 9), Live("a", "x", 100)))
             {
-                Call(window, "LiveList_ColumnClick", null, new ColumnClickEventArgs(2));
+                Pump.Call(window, "LiveList_ColumnClick", null, new ColumnClickEventArgs(2));
                 Assert.Equal(new[] { "c", "b", "a" }, Rows(window).Select(r => r.Text));
-                Call(window, "LiveList_ColumnClick", null, new ColumnClickEventArgs(2));
+                Pump.Call(window, "LiveList_ColumnClick", null, new ColumnClickEventArgs(2));
                 Assert.Equal(new[] { "a", "b", "c" }, Rows(window).Select(r => r.Text));
                 Settings.Setting.IsLockSort = true;
-                Call(window, "LiveList_ColumnClick", null, new ColumnClickEventArgs(2));
+                Pump.Call(window, "LiveList_ColumnClick", null, new ColumnClickEventArgs(2));
                 Assert.Equal(new[] { "a", "b", "c" }, Rows(window).Select(r => r.Text));
             }
         }
@@ -381,7 +338,7 @@ namespace Tests
         public void SendersWiki_MapsEachBroadcasterOfTheWikiPageToItsPage()
         {
             var wiki = new SendersWiki();
-            Until(() => wiki.SendersWikiList.Count > 0);
+            Pump.Until(() => wiki.SendersWikiList.Count > 0);
             Assert.Contains("hoshino", wiki.SendersWikiList.Keys);
             Assert.All(wiki.SendersWikiList.Values, url => Assert.Matches(@"^http://www30\.atwiki\.jp/livetube/pages/\d+\.html$", url.ToString()));
             Assert.Equal(wiki.SendersWikiList.Count, wiki.SendersWikiList.Values.Distinct().Count());
