@@ -164,7 +164,7 @@ namespace StandIn
                 }
                 if (page == null)
                 {
-                    StandInServer.Send(context, 404, "text/html", "<html><body>Not Found</body></html>");
+                    NotFound(context);
                 }
                 else
                 {
@@ -223,7 +223,7 @@ namespace StandIn
                 }
                 if (live == null)
                 {
-                    StandInServer.Send(context, 404, "text/html", "<html><body>Not Found</body></html>");
+                    NotFound(context);
                     return;
                 }
                 foreach (var comment in live.Comments.Skip(from))
@@ -379,7 +379,7 @@ namespace StandIn
                 var user = SessionUser(context.Request);
                 if (live == null)
                 {
-                    StandInServer.Send(context, 404, "text/html", "<html><body>Not Found</body></html>");
+                    NotFound(context);
                     return;
                 }
                 if (user == null || !user.IsBroadcaster || user.Id != live.Author)
@@ -421,7 +421,7 @@ namespace StandIn
                 var live = State.FindLive(streamId);
                 if (live == null)
                 {
-                    StandInServer.Send(context, 404, "text/html", "<html><body>Not Found</body></html>");
+                    NotFound(context);
                     return;
                 }
                 if (number < live.Comments.Count && live.Tags.Contains("traceip"))
@@ -467,7 +467,7 @@ namespace StandIn
             }
             else
             {
-                StandInServer.Send(context, 404, "text/html", "<html><body>Not Found</body></html>");
+                NotFound(context);
             }
         }
 
@@ -506,7 +506,7 @@ namespace StandIn
                 var live = State.FindLive(streamId);
                 if (live == null)
                 {
-                    StandInServer.Send(context, 404, "text/html", "<html><body>Not Found</body></html>");
+                    NotFound(context);
                     return;
                 }
                 viewers = live.Viewers;
@@ -554,6 +554,11 @@ namespace StandIn
                 }
             }
             StandInServer.Send(context, 200, "text/plain", body);
+        }
+
+        static void NotFound(HttpListenerContext context)
+        {
+            StandInServer.Send(context, 404, "text/html", "<html><body>Not Found</body></html>");
         }
 
         /// <summary>
