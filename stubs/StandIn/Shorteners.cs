@@ -103,7 +103,7 @@ namespace StandIn
                 else
                 {
                     lock (Links) link.Visits++;
-                    context.Response.RedirectLocation = link.LongURL;
+                    context.Response.RedirectLocation = new System.Uri(link.LongURL).AbsoluteUri;
                     StandInServer.Send(context, 302, "text/html", "<html><body>moved to " + WebUtility.HtmlEncode(link.LongURL) + "</body></html>");
                 }
             }
