@@ -392,6 +392,9 @@ namespace Tests
                 Pump.Call(window, "LivetubeCommentsList_ColumnClick", null, new ColumnClickEventArgs(4));
                 Assert.Equal(new[] { "2", "9", "10" }, Numbers(window));
             }
+            GlobalValues.Setting = new Settings { CommentsSortOrder = SortOrder.Descending };
+            using (var window = Filled(C(9, "a"), C(10, "b"), C(2, "c")))
+                Assert.Equal(new[] { "10", "9", "2" }, Numbers(window));
         }
 
         [Fact]

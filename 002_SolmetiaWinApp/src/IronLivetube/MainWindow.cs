@@ -77,7 +77,7 @@ namespace Solmetia.WinApp.IronLivetube
 		public MainWindow()
 		{
 			// Sorthelper のインスタンスを初期化
-			SortHelper = new MainWindowListViewSorter();
+			SortHelper = new MainWindowListViewSorter(0, GlobalValues.Setting.CommentsSortOrder);
 
 			// SendersWikiCollector のインスタンスを初期化
 			SendersWikiCollector = new SendersWiki();
