@@ -179,12 +179,24 @@ namespace Tests
             var tag = Tag();
             Post(Game, "ファン", "hello " + tag);
             var window = Window();
+            var notified = new List<LivetubeCommentData>();
+            Pump.Field<LivetubeCommentReader>(window, "LivetubeComments").OnCaughtComment += comments => notified.AddRange(comments);
             try
             {
                 Open<OpenLiveFromStreamIDWindow>(window, "OpenLiveFromStreamIDMenuItem_Click", "StreamIDTextBox", Game);
                 Until(() => Row(window, "hello " + tag) != null && window.Text == "IronLivetube - 山田花子 : ゲーム実況 その3");
                 Assert.StartsWith("[視/見]30/1200 ", Pump.Field<ToolStripStatusLabel>(window, "LiveStatusText").Text);
                 Assert.Equal("ファン", Row(window, "hello " + tag).SubItems[3].Text);
+                // The comments held are the ones told of.
+                Assert.Same(notified.Last(), Pump.Field<LivetubeCommentReader>(window, "LivetubeComments").CommentContainer.Last());
+
+                // A search's hits go with the closed live: F3 in the live opened next finds nothing.
+                Find(window, "hello " + tag, false, false);
+                Pump.Call(window, "CloseLiveMenuItem_Click");
+                Open<OpenLiveFromStreamIDWindow>(window, "OpenLiveFromStreamIDMenuItem_Click", "StreamIDTextBox", Game);
+                Until(() => Row(window, "hello " + tag) != null);
+                Pump.Call(window, "FindNextMenuitem_Click");
+                Assert.Empty(Numbers(window, r => r.Selected));
             }
             finally
             {
@@ -231,6 +243,11 @@ namespace Tests
                 Pump.Call(window, "CommentTextBox_KeyDown", null, new KeyEventArgs(Keys.Enter | Keys.Shift));
                 Until(() => Row(window, "posted " + tag) != null && box.Text == "");
                 Assert.Equal("poster", Row(window, "posted " + tag).SubItems[3].Text);
+
+                // Refreshing while the next page is awaited asks again, and comments still come.
+                Pump.Call(window, "RefreshConnectionMenuItem_Click");
+                Post(Game, "", "after refresh " + tag);
+                Until(() => Row(window, "after refresh " + tag) != null);
             }
             finally
             {
@@ -294,12 +311,54 @@ namespace Tests
                     Until(() => colour("list " + tag) == Color.Gray);
                     client.DownloadString(moder + ".1");
                     Until(() => colour("list " + tag) == SystemColors.Window);
+
+                    // The list marks the held comments even with no one listening for it.
+                    var reader = Pump.Field<LivetubeCommentReader>(window, "LivetubeComments");
+                    typeof(LivetubeCommentReader).GetField("OnBannedCommentsListRefreshed", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(reader, null);
+                    client.DownloadString(moder + ".-1");
+                    Until(() => reader.CommentContainer[int.Parse(Row(window, "list " + tag).Text)].IsBanned);
+                    client.DownloadString(moder + ".1");
                 }
             }
             finally
             {
                 Close(window);
             }
+        }
+
+        [Fact]
+        public void LiveInformation_PassesOverAPageWithoutItsCounts_AndLoadsAgain()
+        {
+            var page = Path.GetTempFileName();
+            File.WriteAllText(page, "<html><head><title>Livetube : 配信 : hoshino</title></head><body></body></html>");
+            var info = new LivetubeInformation();
+            var refreshed = false;
+            info.OnInformationRefreshed += () => refreshed = true;
+            try
+            {
+                info.LoadAsync(new Uri(page));
+                Until(() => info.LiveAuthor == "hoshino" && !info.IsLoading);
+                Assert.False(refreshed);
+            }
+            finally
+            {
+                info.StopLoad();
+                File.Delete(page);
+            }
+        }
+
+        [Fact]
+        public void Comments_EqualByNumberNameAndText_HashAlike()
+        {
+            Assert.Single(new HashSet<LivetubeCommentData> { C(1, "a", "太郎", "x1"), C(1, "a", "太郎", "y2", 2) });
+        }
+
+        [Fact]
+        public void VoteBanOptions_ShowTheSavedPeriod()
+        {
+            GlobalValues.Setting.VoteValidityPeriod = 20;
+            using (var window = new Solmetia.WinApp.IronLivetube.CommandOptionWindows.VoteBanCommandOptionWindow())
+                Assert.Equal(20m, Pump.Field<NumericUpDown>(window, "VoteValidityPeriodTextBox").Value);
         }
 
         [Fact]
@@ -388,9 +447,13 @@ namespace Tests
                 Assert.Equal(SortOrder.Descending, GlobalValues.Setting.CommentsSortOrder);
                 Pump.Call(window, "LivetubeCommentsList_ColumnClick", null, new ColumnClickEventArgs(4));
                 Assert.Equal(new[] { "2", "9", "10" }, Numbers(window));
+                // Newest first: a row without a date goes last.
+                List(window).Items[0].SubItems[4].Text = "";
+                List(window).Sort();
+                Assert.Equal(new[] { "9", "10", "2" }, Numbers(window));
                 GlobalValues.Setting.IsLockSortOrder = true;
                 Pump.Call(window, "LivetubeCommentsList_ColumnClick", null, new ColumnClickEventArgs(4));
-                Assert.Equal(new[] { "2", "9", "10" }, Numbers(window));
+                Assert.Equal(new[] { "9", "10", "2" }, Numbers(window));
             }
             GlobalValues.Setting = new Settings { CommentsSortOrder = SortOrder.Descending };
             using (var window = Filled(C(9, "a"), C(10, "b"), C(2, "c")))
@@ -414,6 +477,16 @@ namespace Tests
                 Assert.Equal(new[] { "0" }, selected());
                 Pump.Call(window, "FindPreviousMenuItem_Click");
                 Assert.Equal(new[] { "3" }, selected());
+
+                // Opened again, the window keeps the hits: Next goes to the first, Previous to the last.
+                foreach (var move in new[] { "FindNextMenuitem_Click", "FindPreviousMenuItem_Click" })
+                {
+                    Pump.Call(window, "FindMenuItem_Click");
+                    Application.OpenForms.OfType<FindWindow>().Single().Close();
+                    List(window).SelectedItems.Clear();
+                    Pump.Call(window, move);
+                    Assert.Equal(new[] { move.StartsWith("FindNext") ? "0" : "3" }, selected());
+                }
 
                 Find(window, @"^[0-2] \s+a", false, true);
                 Assert.Equal(new[] { "2" }, Numbers(window, r => r.SubItems[2].BackColor == Color.LemonChiffon));
@@ -449,8 +522,20 @@ namespace Tests
         [Fact]
         public void Copy_WholeComments_TheirText_AndTheirURLs()
         {
-            using (var window = Filled(C(0, "see http://example.com/a and https://example.org/b?x=1", "", "AbCd1234"), C(1, "plain", "太郎")))
+            var owner = C(2, "owner", "hoshino");
+            owner.ContributorCanBroadcasting = true;
+            using (var window = Filled(C(0, "see http://example.com/a and https://example.org/b?x=1", "", "AbCd1234"), C(1, "plain", "太郎"), owner))
             {
+                // The broadcaster menus are there while a broadcaster's comment is selected, and
+                // go with the selection.
+                var author = Pump.Field<ToolStripMenuItem>(window, "LiveAuthorMenuItem");
+                Select(window, "owner");
+                Pump.Call(window, "LivetubeCommentsList_SelectedIndexChanged");
+                Assert.True(author.Enabled);
+                Select(window);
+                Pump.Call(window, "LivetubeCommentsList_SelectedIndexChanged");
+                Assert.False(author.Enabled);
+
                 Select(window, "plain", "see http://example.com/a and https://example.org/b?x=1");
                 var date = C(0, "").PostedDate.ToString("M/d H:mm:ss");
                 Pump.Call(window, "CopyCommentMenuItem_Click");

@@ -223,7 +223,7 @@ namespace Solmetia.WinApp.IronLivetube {
         public const string BitLyUserName = "example-user";
         public const string BitLyApiKey = "YOUR_BITLY_API_KEY";
         public const string PTlApiKey = "YOUR_PTL_API_KEY";
-        public static string StreamIDPattern = "[a-z0-9]{13}";
+        public static string StreamIDPattern = "^[a-z0-9]{13}$";
 
         /// <summary>
         /// Built once from the working directory when GlobalValues is first used, so the file is

@@ -63,10 +63,10 @@ namespace Solmetia.WinApp.IronLivetube
         {
             this.CachingCommentsCountLabel.Text = GlobalValues.CachingComments.ToString();
             this.CachingThumbnailsCountLabel.Text = GlobalValues.CachingThumbnails.ToString();
-            // WorkingSet64 is divided as a long, so 1,536,500 bytes gives 1500 and shows as
-            // "1500.0KB".
-            this.UsingMemoriesCountLabel.Text = string.Format("{0:f1}KB",
-                                                         System.Diagnostics.Process.GetCurrentProcess().WorkingSet64 / 1024);
+            // 1,536,500 bytes shows as "1500.5KB".
+            using (var process = System.Diagnostics.Process.GetCurrentProcess())
+                this.UsingMemoriesCountLabel.Text = string.Format("{0:f1}KB",
+                                                             process.WorkingSet64 / 1024.0);
         }
 
         private void InitializeComponent()

@@ -30,6 +30,7 @@ namespace Solmetia.WinApp.IronLivetube
             WebClient wc = new WebClient { Encoding = Encoding.UTF8 };
             wc.UploadValuesCompleted += (s, e) =>
             {
+                wc.Dispose();
                 if (e.Error != null)
                 {
                     if (ReportExceptionFinished != null) ReportExceptionFinished(false);
@@ -65,6 +66,7 @@ namespace Solmetia.WinApp.IronLivetube
 
         void OnFinishedGetSendersWiki(object sender, DownloadStringCompletedEventArgs e)
         {
+            (sender as WebClient).Dispose();
             if (e.Error != null) return;
 
             // Expects exactly four spaces between href and title. Group 2 is the name before "
@@ -137,6 +139,8 @@ namespace Solmetia.WinApp.IronLivetube
         public void LoadAsync(Uri url)
         {
             LiveUrl = url;
+            // A timer left from an earlier live (one whose comments failed to load) is stopped.
+            if (Timer != null) Timer.Dispose();
             // Fires at once (due time zero) and then every minute. ObserveOn the caller's context runs
             // Elapsed, and so the events, on the calling (UI) thread.
             Timer = Observable
@@ -165,7 +169,7 @@ namespace Solmetia.WinApp.IronLivetube
 
         void GetLiveDataCompleted(object sender, DownloadStringCompletedEventArgs e)
         {
-            if (e.Error != null) { (e.UserState as WebClient).Dispose(); return; }
+            if (e.Error != null) { (e.UserState as WebClient).Dispose(); this.IsLoading = false; return; }
 
             // When this text appears, the live is treated as ended and no other field is parsed.
             if (e.Result.Contains("フラッシュ動画ファイル(FLV9)"))
@@ -174,43 +178,52 @@ namespace Solmetia.WinApp.IronLivetube
             }
             else
             {
-                Regex.Match(HttpUtility.HtmlDecode(e.Result), @"<title>(.*?)</title>").Groups[1].Value.Let(m => {
-                    // Index 1 is the title and index 2 the author, so "a : b : c" gives title "b"
-                    // and author "c". A title with fewer than two colons throws.
-                    this.LiveAuthor = m.Split(':')[2].Trim();
-                    this.LiveTitle = m.Split(':')[1].Trim();
-                    return m;
-                });
+                // A page whose counts or release time do not parse is skipped; the next minute
+                // tries again.
+                try
+                {
+                    Regex.Match(HttpUtility.HtmlDecode(e.Result), @"<title>(.*?)</title>").Groups[1].Value.Let(m => {
+                        // The title is "Livetube : title : author": the author follows the last
+                        // colon and the title, which may hold colons itself, lies between the first
+                        // and the last. A title with fewer than two colons throws.
+                        this.LiveAuthor = m.Substring(m.LastIndexOf(':') + 1).Trim();
+                        this.LiveTitle = m.Substring(m.IndexOf(':') + 1, m.LastIndexOf(':') - m.IndexOf(':') - 1).Trim();
+                        return m;
+                    });
 
-                // Tags come from the URL-decoded page so that encoded tag names come out readable.
-                Tags = Regex.Matches(HttpUtility.UrlDecode(e.Result), @"<a href=""/tag\.(.*?)"">")
-                    .Cast<Match>()
-                    .Select(m => m.Let(xs => xs.Groups[1].Value))
-                    .ToArray();
+                    // Tags come from the URL-decoded page so that encoded tag names come out readable.
+                    Tags = Regex.Matches(HttpUtility.UrlDecode(e.Result), @"<a href=""/tag\.(.*?)"">")
+                        .Cast<Match>()
+                        .Select(m => m.Let(xs => xs.Groups[1].Value))
+                        .ToArray();
 
-                // If the span is missing, the group is empty and int.Parse throws before any event
-                // is raised.
-                this.Listeners = int.Parse(Regex.Match(e.Result, @"今見ている人の数 : <span id=""viewing"">(.*?)</span><br />").Groups[1].Value);
-                this.Visitors = int.Parse(Regex.Match(e.Result, @"見た人の数 : <span id=""view"">(.*?)</span><br />").Groups[1].Value);
+                    // If a span is missing, the group is empty and int.Parse throws before any event
+                    // is raised.
+                    this.Listeners = int.Parse(Regex.Match(e.Result, @"今見ている人の数 : <span id=""viewing"">(.*?)</span><br />").Groups[1].Value);
+                    this.Visitors = int.Parse(Regex.Match(e.Result, @"見た人の数 : <span id=""view"">(.*?)</span><br />").Groups[1].Value);
 
 
-                double commentCount = int.Parse(Regex.Match(e.Result, @"コメント : <span id=""comments_num"">(.*?)</span><br />").Groups[1].Value);
-                // The release time has no offset, so it is read as local time to match
-                // DateTime.Now below.
-                var releasedDateTime = DateTime.ParseExact(Regex.Match(e.Result,@"<span style=""display: block; text-align: right; font-size: smaller;"">リリース: (.*?)</span>").Groups[1].Value,
-                                         "M/d yyyy, H:mm",
-                                         null);
+                    double commentCount = int.Parse(Regex.Match(e.Result, @"コメント : <span id=""comments_num"">(.*?)</span><br />").Groups[1].Value);
+                    // The release time has no offset, so it is read as local time to match
+                    // DateTime.Now below.
+                    var releasedDateTime = DateTime.ParseExact(Regex.Match(e.Result,@"<span style=""display: block; text-align: right; font-size: smaller;"">リリース: (.*?)</span>").Groups[1].Value,
+                                             "M/d yyyy, H:mm",
+                                             null);
 
-                // For example, 120 comments since a release 2.5 hours ago gives 48 per hour.
-                CatchCommentsPerHour = (commentCount / (DateTime.Now - releasedDateTime).TotalHours);
+                    // For example, 120 comments since a release 2.5 hours ago gives 48 per hour.
+                    CatchCommentsPerHour = (commentCount / (DateTime.Now - releasedDateTime).TotalHours);
 
-                // Raised only after every field above parsed, so listeners see one consistent
-                // refresh.
-                NotifyInformationRefreshed();
-                
-                (e.UserState as WebClient).Dispose();
-                this.IsLoading = false;
+                    // Raised only after every field above parsed, so listeners see one consistent
+                    // refresh.
+                    NotifyInformationRefreshed();
+                }
+                catch (FormatException)
+                {
+                }
             }
+
+            (e.UserState as WebClient).Dispose();
+            this.IsLoading = false;
 
         }
 

@@ -103,9 +103,12 @@ namespace Solmetia.WinApp.IronLivetube
             return Temp.Number == this.Number && Temp.Name == this.Name && Temp.Text == this.Text;
         }
 
+        /// <summary>
+        /// Made of the same number, name and text as Equals, so equal comments hash alike.
+        /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Number.GetHashCode() ^ (Name ?? "").GetHashCode() ^ (Text ?? "").GetHashCode();
         }
     }
 }

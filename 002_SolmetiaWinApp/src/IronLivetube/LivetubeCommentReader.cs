@@ -22,6 +22,10 @@ namespace Solmetia.WinApp.IronLivetube
 
         private string StreamId;
         private WebClient CommentReader;
+        /// <summary>
+        /// The first comment page's address, on the selected server; later pages add their number.
+        /// </summary>
+        private string CommentsUrl;
 
         public List<LivetubeCommentData> CommentContainer
         {
@@ -214,6 +218,7 @@ namespace Solmetia.WinApp.IronLivetube
                         break;
                 }
             }
+            CommentsUrl = url;
             CommentReader.DownloadStringAsync(new Uri(url));
 
         }
@@ -266,7 +271,7 @@ namespace Solmetia.WinApp.IronLivetube
 
                 if (IsReading)
                 {
-                    CommentReader.DownloadStringAsync(new Uri(string.Format(@"http://livetube.cc/stream/{0}.comments.{1}", StreamId, CommentContainer.Count)));
+                    CommentReader.DownloadStringAsync(new Uri(CommentsUrl + "." + CommentContainer.Count));
                 }
 
                 return;
@@ -297,7 +302,8 @@ namespace Solmetia.WinApp.IronLivetube
                                          ContributorCanBroadcasting = !(extractedText.Groups[9].Value.Length == 0)
                                      };
             additionalComments = additionalComments.Select(c => { c.Text = Regex.Replace(c.Text, @"<a href=""(.*?)"" target=""_blank"">(.*?)<\/a>", "$1"); return c; });
-            additionalComments = additionalComments.Distinct(c => c.Number);
+            // Made a list once, so the comments stored, notified and traced are the same objects.
+            additionalComments = additionalComments.Distinct(c => c.Number).ToList();
 
             if (additionalComments.Any())
             {
@@ -323,11 +329,12 @@ namespace Solmetia.WinApp.IronLivetube
             (CommentContainer.Where(s => s.IsBanned).Select(s => s.Number) as IEnumerable<int>).Let(recentBannedComments =>
             {
 
+                // Each list is made at once, so the marks change whether or not anyone listens.
                 var unBannedComments = (recentBannedComments.Except(banComments))
-                .Do(i => CommentContainer[i].IsBanned = false);
+                .Do(i => CommentContainer[i].IsBanned = false).ToList();
 
                 var newBannedComments = (banComments.Except(recentBannedComments))
-                .Do(i => CommentContainer[i].IsBanned = true);
+                .Do(i => CommentContainer[i].IsBanned = true).ToList();
 
                 NotifyBannedCommentsListFinished(unBannedComments, newBannedComments);
 
@@ -339,7 +346,7 @@ namespace Solmetia.WinApp.IronLivetube
             //次のページ処理
             if (IsReading)
             {
-                CommentReader.DownloadStringAsync(new Uri(string.Format(@"http://livetube.cc/stream/{0}.comments.{1}", StreamId, CommentContainer.Count)));
+                CommentReader.DownloadStringAsync(new Uri(CommentsUrl + "." + CommentContainer.Count));
             }
 
         }
@@ -354,7 +361,7 @@ namespace Solmetia.WinApp.IronLivetube
             }
             else
             {
-                CommentReader.DownloadStringAsync(new Uri(string.Format(@"http://livetube.cc/stream/{0}.comments.{1}", StreamId, CommentContainer.Count)));
+                CommentReader.DownloadStringAsync(new Uri(CommentsUrl + "." + CommentContainer.Count));
             }
 
         }
@@ -641,7 +648,9 @@ namespace Solmetia.WinApp.IronLivetube
                 client.DownloadStringCompleted += (s, e) =>
                 {
 
-                    if (e.Error != null)
+                    client.Dispose();
+                    // A comment no longer held (the live was closed meanwhile) is not traced.
+                    if (e.Error != null || id >= this.CommentContainer.Count)
                     {
                         return;
                     }

@@ -198,10 +198,10 @@ namespace Solmetia.WinApp.IronLivetube
 			if (GlobalValues.Setting.IsEnableReading &&
 				LivetubeComments.IsReading)
 			{
-				StartReadingMenuItem.Enabled = true;
-				StopReadingMenuItem.Enabled = false;
+				StartReadingMenuItem.Enabled = false;
+				StopReadingMenuItem.Enabled = true;
 				RestartReadingMenuItem.Enabled = false;
-				SuspendReadingMenuItem.Enabled = false;
+				SuspendReadingMenuItem.Enabled = true;
 
 				TextReader.Start();
 			}
@@ -387,11 +387,14 @@ namespace Solmetia.WinApp.IronLivetube
 					}
 				}
 				// The sorter is attached again and the list sorted whether or not rows were added.
-				// EndUpdate pairs with the BeginUpdate above only in the "show all" branch.
+				// EndUpdate pairs with the BeginUpdate above, made only in the "show all" branch.
 				LivetubeCommentsList.ListViewItemSorter = SortHelper;
 				LivetubeCommentsList.Sort();
 
-				LivetubeCommentsList.EndUpdate();
+				if (GlobalValues.Setting.IsShowAllComments)
+				{
+					LivetubeCommentsList.EndUpdate();
+				}
 			}
 		}
 
@@ -494,8 +497,11 @@ namespace Solmetia.WinApp.IronLivetube
 			RefreshConnectionMenuItem.Enabled = false;
 			RefreshConnectionContextMenuItem.Enabled = false;
 
-			// Clearing the rows makes any stored find results and row positions invalid.
+			// Clearing the rows makes any stored find results and row positions invalid, so they
+			// are dropped too.
 			LivetubeCommentsList.Items.Clear();
+			FindResult.Clear();
+			CurrentShowingFindResultIndex = -1;
 
 			LiveStatusText.Text = "[視/見]?/? [流速(Livetube)]?コメ/h [流速(したらば)]?コメ/h";
 
@@ -668,10 +674,15 @@ namespace Solmetia.WinApp.IronLivetube
 			}
 			// This moves to the next hit and wraps to the first hit after the last one. With 3
 			// hits, index 2 goes to 0. The previous hit is unselected so only one hit is selected.
+			// An index of -1 (the find window was opened again) shows no hit yet: Next goes to the
+			// first.
 			if (!(CurrentShowingFindResultIndex + 1 > FindResult.Count - 1))
 			{
 				CurrentShowingFindResultIndex += 1;
-				LivetubeCommentsList.Items[FindResult[CurrentShowingFindResultIndex - 1]].Selected = false;
+				if (CurrentShowingFindResultIndex > 0)
+				{
+					LivetubeCommentsList.Items[FindResult[CurrentShowingFindResultIndex - 1]].Selected = false;
+				}
 			}
 			else
 			{
@@ -689,7 +700,7 @@ namespace Solmetia.WinApp.IronLivetube
 				return;
 			}
 			// This moves to the previous hit and wraps from the first hit to the last. With 3
-			// hits, index 0 goes to 2.
+			// hits, index 0 goes to 2, and so does -1 (no hit shown yet).
 			if (!(CurrentShowingFindResultIndex - 1 < 0))
 			{
 				CurrentShowingFindResultIndex -= 1;
@@ -697,7 +708,10 @@ namespace Solmetia.WinApp.IronLivetube
 			}
 			else
 			{
-				LivetubeCommentsList.Items[FindResult[CurrentShowingFindResultIndex]].Selected = false;
+				if (CurrentShowingFindResultIndex == 0)
+				{
+					LivetubeCommentsList.Items[FindResult[CurrentShowingFindResultIndex]].Selected = false;
+				}
 				CurrentShowingFindResultIndex = FindResult.Count - 1;
 			}
 			LivetubeCommentsList.Items[FindResult[CurrentShowingFindResultIndex]].Selected = true;
@@ -1475,6 +1489,8 @@ namespace Solmetia.WinApp.IronLivetube
                 MarkCommentAsNotNGContextMenuItem.Enabled = false;
                 ShowHostMenuItem.Enabled = false;
                 ShowHostContextMenuItem.Enabled = false;
+                LiveAuthorMenuItem.Enabled = false;
+                LiveAuthorContextMenuItem.Enabled = false;
             }
 		}
 

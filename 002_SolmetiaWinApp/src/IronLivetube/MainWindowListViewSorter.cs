@@ -99,8 +99,12 @@ namespace Solmetia.WinApp.IronLivetube
           break;
         case(4)://日時  DateTime
           // The stamp has no year, so both values take the current year; "3/5 9:7:2" parses with
-          // or without leading zeros. Empty cells are not special-cased here.
-          result = DateTime.Compare(DateTime.ParseExact(listViewX.SubItems[4].Text, "M/d H:m:s", null), DateTime.ParseExact(listViewY.SubItems[4].Text, "M/d H:m:s", null));
+          // or without leading zeros. Empty cells compare lower, as in the other columns.
+          if(listViewX.SubItems[4].Text == "" || listViewY.SubItems[4].Text == ""){
+            result = (listViewX.SubItems[4].Text != "").CompareTo(listViewY.SubItems[4].Text != "");
+          } else {
+            result = DateTime.Compare(DateTime.ParseExact(listViewX.SubItems[4].Text, "M/d H:m:s", null), DateTime.ParseExact(listViewY.SubItems[4].Text, "M/d H:m:s", null));
+          }
           break;
       }
       if(this._Order == SortOrder.Descending){

@@ -63,7 +63,10 @@ namespace Solmetia.WinApp.IronLivetube
             // create a new timer.
             ReadTimer.Dispose();
             // Stop drops everything queued, unlike Suspend, which keeps the queue for Restart.
-            TextQueue.Clear();
+            lock (SyncObj)
+            {
+                TextQueue.Clear();
+            }
         }
 
         /// <summary>
@@ -160,13 +163,13 @@ namespace Solmetia.WinApp.IronLivetube
             lock (SyncObj)
             {
                 string Template = GlobalValues.Setting.ReadingTemplate;
-                Template = Template.Replace("{ResID}", comment.Number.ToString()).Replace("{NanashiID}", comment.ID).Replace("{PostText}", comment.Text);
+                Template = Template.Replace("{ResID}", comment.Number.ToString()).Replace("{NanashiID}", comment.ID);
 
                 if (comment.Name != "")
                 {
                     // {Writer[x]} becomes the name followed by x, for example "Taro" with [san]
                     // gives "Tarosan". With an empty name the whole token is removed.
-                    Template = Regex.Replace(Template, "{Writer\\[(.*?)\\]}", comment.Name + "$1");
+                    Template = Regex.Replace(Template, "{Writer\\[(.*?)\\]}", m => comment.Name + m.Groups[1].Value);
                 }
                 else
                 {
@@ -181,6 +184,8 @@ namespace Solmetia.WinApp.IronLivetube
                     Template = Regex.Replace(Template, "{PostDate\\[(.*?)\\]}", comment.PostedDate.ToString(Format));
                 }
 
+                // The text goes in last, so tokens written in a comment are read as they are.
+                Template = Template.Replace("{PostText}", comment.Text);
                 TextQueue.Enqueue(Template);
             }
         }

@@ -33,11 +33,13 @@ namespace Solmetia.WinApp.IronLivetube.CommandOptionWindows
 
             // 各コントロールの状態を初期化します。
             this.ExecuteCommandBorderTextBox.Value = ( decimal ) GlobalValues.Setting.ExecuteCommandBorder;
+            this.VoteValidityPeriodTextBox.Value = ( decimal ) GlobalValues.Setting.VoteValidityPeriod;
             // Assigning Checked raises CheckedChanged only when it differs from the designer
             // default of false. The handler then writes the same value back to
-            // GlobalValues.Setting, and for the time-limit box it also enables the period box.
+            // GlobalValues.Setting, so the period box is enabled here as well.
             this.IsCheckOverlapByIDAndHostCheckBox.Checked = GlobalValues.Setting.IsCheckOverlapByIDAndHost;
             this.IsSetValidityPeriodCheckBox.Checked = GlobalValues.Setting.IsSetValidityPeriod;
+            this.VoteValidityPeriodTextBox.Enabled = GlobalValues.Setting.IsSetValidityPeriod;
         }
         #endregion
         
