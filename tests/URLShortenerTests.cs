@@ -80,5 +80,55 @@ namespace Tests
                 Assert.Equal(LongURL, expanded.URLAfterExpanding);
             }
         }
+
+        // Per service whose asynchronous expansion reads the final address of its request: a new instance.
+        static readonly Dictionary<string, Func<IURLShorten>> Shorteners = new Dictionary<string, Func<IURLShorten>>
+        {
+            { "is.gd", () => new IsGdURLShortener() }, { "tinyurl.com", () => new TinyurlComURLShortener() }, { "twurl.nl", () => new TwurlNlURLShortener() },
+        };
+
+        [Theory]
+        [InlineData("is.gd")]
+        [InlineData("tinyurl.com")]
+        [InlineData("twurl.nl")]
+        public void TwoExpandsAtOnceEachGiveTheirOwnLongURL(string service)
+        {
+            StandInHost.EnsureStarted();
+            var longURLs = new[] { new Uri("http://example.com/first"), new Uri("http://example.com/second") };
+            using (var pump = new Pump())
+            using (var shortener = Shorteners[service]())
+            {
+                var expanded = new List<ExpandURLFinishedEventArgs>();
+                shortener.ExpandURLFinished += (sender, e) => expanded.Add(e);
+                var shortURLs = new[] { shortener.ShortenURL(longURLs[0]), shortener.ShortenURL(longURLs[1]) };
+                shortener.BeginExpandURL(shortURLs[0]);
+                shortener.BeginExpandURL(shortURLs[1]);
+                Pump.Until(() => expanded.Count == 2);
+                foreach (var e in expanded)
+                {
+                    Assert.Null(e.Error);
+                    Assert.Equal(longURLs[Array.IndexOf(shortURLs, e.URLBeforeExpanding)], e.URLAfterExpanding);
+                }
+            }
+        }
+
+        [Theory]
+        [InlineData("is.gd")]
+        [InlineData("tinyurl.com")]
+        public void AsynchronousShortenOfAShortURLReportsTheServiceError(string service)
+        {
+            StandInHost.EnsureStarted();
+            using (var pump = new Pump())
+            using (var shortener = Shorteners[service]())
+            {
+                ShortenURLFinishedEventArgs shortened = null;
+                shortener.ShortenURLFinished += (sender, e) => shortened = e;
+                // Both services refuse to shorten a link of a URL shortener, with an error text.
+                shortener.BeginShortenURL(shortener.ShortenURL(LongURL));
+                Pump.Until(() => shortened != null);
+                Assert.IsType<ArgumentException>(shortened.Error);
+                Assert.Null(shortened.URLAfterShortening);
+            }
+        }
     }
 }

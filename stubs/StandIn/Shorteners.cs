@@ -115,13 +115,19 @@ namespace StandIn
         }
 
         /// <summary>
-        /// Answers the new short URL as plain text, or 400 when no long URL was given.
+        /// Answers the new short URL as plain text, or 400 when no long URL was given. is.gd and
+        /// tinyurl.com refuse a link of a URL shortener with an error text (status 200).
         /// </summary>
         void SendShortened(HttpListenerContext context, string apiHost, string longURL)
         {
+            System.Uri longUri;
             if (string.IsNullOrEmpty(longURL))
             {
                 StandInServer.Send(context, 400, "text/plain", "Error: no URL given");
+            }
+            else if ((apiHost == "is.gd" || apiHost == "tinyurl.com") && System.Uri.TryCreate(longURL, System.UriKind.Absolute, out longUri) && ShortHosts.ContainsValue(longUri.Host))
+            {
+                StandInServer.Send(context, 200, "text/plain", apiHost == "is.gd" ? "Error: Sorry, the URL you entered is on our internal blacklist. It may link to another URL redirection service." : "Error");
             }
             else
             {

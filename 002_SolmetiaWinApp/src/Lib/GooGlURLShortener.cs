@@ -13,8 +13,8 @@ namespace Solmetia.WinApp.Lib
     public sealed class GooGlURLShortener : IURLShorten, IDisposable
     {
         /// <summary>
-        /// Each call replaces this field with a new WebClient, so EndShortenURL and Dispose only
-        /// ever reach the client from the most recent call.
+        /// Each call disposes the WebClient in this field and replaces it with a new one, so
+        /// EndShortenURL only ever reaches the client from the most recent call.
         /// </summary>
         private WebClient ShortenServiceConnector = null;
         private WebClient ExpandServiceConnector = null;
@@ -71,8 +71,9 @@ namespace Solmetia.WinApp.Lib
         {
             if (url == null) throw new ArgumentNullException("url");
 
-            // A new client is made on every call, and any earlier client held in this field can no
-            // longer be cancelled or disposed through this object.
+            // A new client is made on every call; the earlier client held in this field is disposed
+            // and can no longer be cancelled through this object.
+            ShortenServiceConnector?.Dispose();
             ShortenServiceConnector = new WebClient { Encoding = Encoding.UTF8 };
             string Url = "http://goo.gl/api/url";
             NameValueCollection Parameter = new NameValueCollection();
@@ -105,6 +106,7 @@ namespace Solmetia.WinApp.Lib
             if (url == null) throw new ArgumentNullException("url");
             if (url.Host != "goo.gl") throw new ArgumentException("goo.glによって短縮されたURLではありません。", "url");
 
+            ExpandServiceConnector?.Dispose();
             ExpandServiceConnector = new WebClient { Encoding = Encoding.UTF8 };
             // The body is thrown away; the request is made so that redirects are followed and the
             // final address can be read.
@@ -129,6 +131,7 @@ namespace Solmetia.WinApp.Lib
         {
             if (url == null) throw new ArgumentNullException("url");
 
+            ShortenServiceConnector?.Dispose();
             ShortenServiceConnector = new WebClient { Encoding = Encoding.UTF8 };
             string Url = "http://goo.gl/api/url";
             NameValueCollection Parameter = new NameValueCollection();
@@ -183,6 +186,7 @@ namespace Solmetia.WinApp.Lib
             if (url == null) throw new ArgumentNullException("url");
             if (url.Host != "goo.gl") throw new ArgumentException("goo.glによって短縮されたURLではありません。", "url");
 
+            ExpandServiceConnector?.Dispose();
             ExpandServiceConnector = new WebClient { Encoding = Encoding.UTF8 };
             // As in ExpandURL, the expanded address is taken from the final response URI, not from
             // the body.
@@ -197,7 +201,7 @@ namespace Solmetia.WinApp.Lib
                     // This uses the same non-public response field as ExpandURL, read after the
                     // download has completed.
                     FieldInfo MemberInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField) ?? typeof(WebClient).GetField("_webResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
-                    HttpWebResponse Response = MemberInfo.GetValue(this.ExpandServiceConnector) as HttpWebResponse;
+                    HttpWebResponse Response = MemberInfo.GetValue(sender) as HttpWebResponse;
                     this.OnExpandURLFinished(new ExpandURLFinishedEventArgs(url, Response.ResponseUri, null));
                 }
             };
@@ -217,7 +221,8 @@ namespace Solmetia.WinApp.Lib
 
 
         /// <summary>
-        /// Only the clients from the most recent calls are disposed.
+        /// Only the clients from the most recent calls are left to dispose; each call disposed the
+        /// one before.
         /// </summary>
         public void Dispose()
         {

@@ -11,8 +11,8 @@ namespace Solmetia.WinApp.Lib
     public sealed class IsGdURLShortener : IURLShorten
     {
         /// <summary>
-        /// A new client replaces this one on every call, so cancel and dispose only reach the
-        /// latest request.
+        /// A new client replaces this one on every call, after the old one is disposed, so cancel
+        /// only reaches the latest request.
         /// </summary>
         private WebClient ShortenServiceConnector;
         private WebClient ExpandServiceConnector;
@@ -67,6 +67,7 @@ namespace Solmetia.WinApp.Lib
                 throw new ArgumentNullException("url");
             }
 
+            this.ShortenServiceConnector?.Dispose();
             //URL短縮用Web
             this.ShortenServiceConnector = new WebClient
             {
@@ -75,13 +76,18 @@ namespace Solmetia.WinApp.Lib
 
             //URL短縮リクエスト
             string serviceURI = string.Format("http://is.gd/api.php?longurl={0}", Uri.EscapeDataString(url.ToString()));
-            // api.php returns plain text that holds only the short URL, so the body is parsed
-            // directly.
+            // api.php returns plain text that holds only the short URL or an error text, so the body
+            // is parsed directly.
             string responseString = ShortenServiceConnector.DownloadString(serviceURI);
 
-            // new Uri throws UriFormatException if the body is not an absolute URI, such as a
-            // plain-text error message.
-            return new Uri(responseString);
+            // A URL that is.gd cannot shorten gets an error text such as "Error: ..." instead,
+            // which can itself read as a URI, so only an http or https address is the short URL.
+            Uri shortenURL;
+            if (!Uri.TryCreate(responseString, UriKind.Absolute, out shortenURL) || (shortenURL.Scheme != Uri.UriSchemeHttp && shortenURL.Scheme != Uri.UriSchemeHttps))
+            {
+                throw new ArgumentException(responseString, "url");
+            }
+            return shortenURL;
         }
 
         /// <summary>
@@ -103,6 +109,7 @@ namespace Solmetia.WinApp.Lib
                 throw new ArgumentException("is.gdによって短縮されたURLではありません。", "url");
             }
 
+            this.ExpandServiceConnector?.Dispose();
             //URL展開用Web
             this.ExpandServiceConnector = new WebClient
             {
@@ -135,6 +142,7 @@ namespace Solmetia.WinApp.Lib
                 throw new ArgumentNullException("url");
             }
 
+            this.ShortenServiceConnector?.Dispose();
             //URL短縮用Web
             this.ShortenServiceConnector = new WebClient
             {
@@ -155,8 +163,15 @@ namespace Solmetia.WinApp.Lib
                     return;
                 }
 
-                // new Uri throws inside the handler if the body is not an absolute URI.
-                OnShortenURLFinished(new ShortenURLFinishedEventArgs(url, new Uri(e.Result), null));
+                // An error text instead of the short URL is reported as Error, as ShortenURL throws
+                // it.
+                Uri shortenURL;
+                if (!Uri.TryCreate(e.Result, UriKind.Absolute, out shortenURL) || (shortenURL.Scheme != Uri.UriSchemeHttp && shortenURL.Scheme != Uri.UriSchemeHttps))
+                {
+                    OnShortenURLFinished(new ShortenURLFinishedEventArgs(url, null, new ArgumentException(e.Result, "url")));
+                    return;
+                }
+                OnShortenURLFinished(new ShortenURLFinishedEventArgs(url, shortenURL, null));
             };
 
             this.ShortenServiceConnector.DownloadStringAsync(new Uri(serviceURI));
@@ -188,6 +203,7 @@ namespace Solmetia.WinApp.Lib
                 throw new ArgumentException("is.gdによって短縮されたURLではありません。", "url");
             }
 
+            this.ExpandServiceConnector?.Dispose();
             //URL展開用Web
             this.ExpandServiceConnector = new WebClient
             {
@@ -210,7 +226,7 @@ namespace Solmetia.WinApp.Lib
                 var fieldInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField) ?? typeof(WebClient).GetField("_webResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
                 // This reads the response of the same client that has just completed, after
                 // redirects.
-                var response = fieldInfo.GetValue(this.ExpandServiceConnector) as HttpWebResponse;
+                var response = fieldInfo.GetValue(sender) as HttpWebResponse;
 
                 OnExpandURLFinished(new ExpandURLFinishedEventArgs(url, response.ResponseUri, null));
             };

@@ -11,8 +11,8 @@ namespace Solmetia.WinApp.Lib
     public sealed class JMpURLShortener : IURLShorten
     {
         /// <summary>
-        /// A new client replaces this one on every shorten call, so EndShortenURL and Dispose only
-        /// reach the most recent request.
+        /// A new client replaces this one on every shorten call, after the old one is disposed, so
+        /// EndShortenURL only reaches the most recent request.
         /// </summary>
         private WebClient ShortenServiceConnector;
         private WebClient ExpandServiceConnector;
@@ -102,6 +102,7 @@ namespace Solmetia.WinApp.Lib
                 throw new ArgumentNullException("url");
             }
 
+            this.ShortenServiceConnector?.Dispose();
             //URL短縮用Web
             this.ShortenServiceConnector = new WebClient
             {
@@ -121,10 +122,9 @@ namespace Solmetia.WinApp.Lib
             string errorMessage = xdoc.Descendants("errorMessage").Single().Value;
 
             //エラー
-            if (errorCode != "0" && errorMessage != "")
+            if (errorCode != "0")
             {
-                // This throws only when errorCode is not "0" and the message is non-empty; a
-                // nonzero code with an empty message falls through to reading shortUrl.
+                // Any errorCode other than "0" is an error, also when the message is empty.
                 throw new WebException(string.Format("j.mp APIがエラーを返しました。エラーコード : {0} エラーメッセージ : {1}", errorCode, errorMessage));
             }
 
@@ -153,6 +153,7 @@ namespace Solmetia.WinApp.Lib
                 throw new ArgumentException("j.mpによって短縮されたURLではありません。", "url");
             }
 
+            this.ExpandServiceConnector?.Dispose();
             //URL展開用Web
             this.ExpandServiceConnector = new WebClient
             {
@@ -190,6 +191,7 @@ namespace Solmetia.WinApp.Lib
                 throw new ArgumentNullException("url");
             }
 
+            this.ShortenServiceConnector?.Dispose();
             //URL短縮用Web
             this.ShortenServiceConnector = new WebClient
             {
@@ -212,21 +214,31 @@ namespace Solmetia.WinApp.Lib
                 }
 
                 //j.mp返却
-                var xdoc = System.Xml.Linq.XDocument.Parse(e.Result);
-                string errorCode = xdoc.Descendants("errorCode").Single().Value;
-                string errorMessage = xdoc.Descendants("errorMessage").Single().Value;
-
-                //エラー
-                if (errorCode != "0" && errorMessage != "")
+                // A reply that is not the expected XML is also reported through the event, as
+                // ShortenURL throws it; the event is raised outside the try, so a handler's own
+                // exception is not caught.
+                Uri shortenURL;
+                try
                 {
-                    Exception ex = new WebException(string.Format("j.mp APIがエラーを返しました。エラーコード : {0} エラーメッセージ : {1}", errorCode, errorMessage));
+                    var xdoc = System.Xml.Linq.XDocument.Parse(e.Result);
+                    string errorCode = xdoc.Descendants("errorCode").Single().Value;
+                    string errorMessage = xdoc.Descendants("errorMessage").Single().Value;
+
+                    //エラー
+                    if (errorCode != "0")
+                    {
+                        throw new WebException(string.Format("j.mp APIがエラーを返しました。エラーコード : {0} エラーメッセージ : {1}", errorCode, errorMessage));
+                    }
+
+                    string shortenURLString = xdoc.Descendants("shortUrl").Single().Value;
+                    shortenURL = new Uri(shortenURLString);
+                }
+                catch (Exception ex)
+                {
                     // API errors are also reported through the event, with a null short URL.
                     OnShortenURLFinished(new ShortenURLFinishedEventArgs(url, null, ex));
                     return;
                 }
-
-                string shortenURLString = xdoc.Descendants("shortUrl").Single().Value;
-                var shortenURL = new Uri(shortenURLString);
                 OnShortenURLFinished(new ShortenURLFinishedEventArgs(url, shortenURL, null));
             };
 
@@ -262,6 +274,7 @@ namespace Solmetia.WinApp.Lib
                 throw new ArgumentException("j.mpによって短縮されたURLではありません。", "url");
             }
 
+            this.ExpandServiceConnector?.Dispose();
             //URL展開用Web
             this.ExpandServiceConnector = new WebClient
             {

@@ -70,6 +70,7 @@ namespace Solmetia.WinApp.Lib
         {
             if (url == null) throw new ArgumentNullException("url");
 
+            ShortenServiceConnector?.Dispose();
             ShortenServiceConnector = new WebClient { Encoding = Encoding.UTF8 };
             string Url = "http://p.tl/api/api_simple.php";
             NameValueCollection Parameter = new NameValueCollection();
@@ -101,6 +102,7 @@ namespace Solmetia.WinApp.Lib
             // The host is compared exactly, so only "p.tl" is accepted.
             if (url.Host != "p.tl") throw new ArgumentException("p.tlによって短縮されたURLではありません。", "url");
 
+            ExpandServiceConnector?.Dispose();
             ExpandServiceConnector = new WebClient { Encoding = Encoding.UTF8 };
             // The body is thrown away; only the address reached after redirects is used.
             this.ExpandServiceConnector.DownloadString(url);
@@ -123,6 +125,7 @@ namespace Solmetia.WinApp.Lib
         {
             if (url == null) throw new ArgumentNullException("url");
 
+            ShortenServiceConnector?.Dispose();
             ShortenServiceConnector = new WebClient { Encoding = Encoding.UTF8 };
             string Url = "http://p.tl/api/api_simple.php";
             NameValueCollection Parameter = new NameValueCollection();
@@ -176,6 +179,7 @@ namespace Solmetia.WinApp.Lib
             if (url == null) throw new ArgumentNullException("url");
             if (url.Host != "p.tl") throw new ArgumentException("p.tlによって短縮されたURLではありません。", "url");
 
+            ExpandServiceConnector?.Dispose();
             ExpandServiceConnector = new WebClient { Encoding = Encoding.UTF8 };
             // As in ExpandURL, the result is the final response URI.
             string Url = url.ToString();
@@ -187,7 +191,7 @@ namespace Solmetia.WinApp.Lib
                 else
                 {
                     FieldInfo MemberInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField) ?? typeof(WebClient).GetField("_webResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
-                    HttpWebResponse Response = MemberInfo.GetValue(this.ExpandServiceConnector) as HttpWebResponse;
+                    HttpWebResponse Response = MemberInfo.GetValue(sender) as HttpWebResponse;
                     this.OnExpandURLFinished(new ExpandURLFinishedEventArgs(url, Response.ResponseUri, null));
                 }
             };
@@ -207,7 +211,8 @@ namespace Solmetia.WinApp.Lib
 
 
         /// <summary>
-        /// Only the clients from the most recent calls are disposed.
+        /// Only the clients from the most recent calls are left to dispose; each call disposed the
+        /// one before.
         /// </summary>
         public void Dispose()
         {

@@ -11,8 +11,8 @@ namespace Solmetia.WinApp.Lib
     public sealed class TinyurlComURLShortener : IURLShorten
     {
         /// <summary>
-        /// A new client replaces this one on every call, so cancel and dispose only reach the
-        /// latest request.
+        /// A new client replaces this one on every call, after the old one is disposed, so cancel
+        /// only reaches the latest request.
         /// </summary>
         private WebClient ShortenServiceConnector;
         private WebClient ExpandServiceConnector;
@@ -67,6 +67,7 @@ namespace Solmetia.WinApp.Lib
                 throw new ArgumentNullException("url");
             }
 
+            this.ShortenServiceConnector?.Dispose();
             //URL短縮用Web
             this.ShortenServiceConnector = new WebClient
             {
@@ -78,8 +79,15 @@ namespace Solmetia.WinApp.Lib
             // api-create.php returns the short URL as plain text.
             string responseString = ShortenServiceConnector.DownloadString(serviceURI);
 
-            // new Uri throws UriFormatException if the body is not an absolute URI.
-            return new Uri(responseString);
+            // A URL that tinyurl.com cannot shorten gets an error text such as "Error" instead; such
+            // a text can also read as a URI ("Error: ..."), so only an http or https address is the
+            // short URL.
+            Uri shortenURL;
+            if (!Uri.TryCreate(responseString, UriKind.Absolute, out shortenURL) || (shortenURL.Scheme != Uri.UriSchemeHttp && shortenURL.Scheme != Uri.UriSchemeHttps))
+            {
+                throw new ArgumentException(responseString, "url");
+            }
+            return shortenURL;
         }
 
         /// <summary>
@@ -100,6 +108,7 @@ namespace Solmetia.WinApp.Lib
                 throw new ArgumentException("tinyurl.comによって短縮されたURLではありません。", "url");
             }
 
+            this.ExpandServiceConnector?.Dispose();
             //URL展開用Web
             this.ExpandServiceConnector = new WebClient
             {
@@ -131,6 +140,7 @@ namespace Solmetia.WinApp.Lib
                 throw new ArgumentNullException("url");
             }
 
+            this.ShortenServiceConnector?.Dispose();
             //URL短縮用Web
             this.ShortenServiceConnector = new WebClient
             {
@@ -152,8 +162,15 @@ namespace Solmetia.WinApp.Lib
                     return;
                 }
 
-                // new Uri throws inside the handler if the body is not an absolute URI.
-                OnShortenURLFinished(new ShortenURLFinishedEventArgs(url, new Uri(e.Result), null));
+                // An error text instead of the short URL is reported as Error, as ShortenURL throws
+                // it.
+                Uri shortenURL;
+                if (!Uri.TryCreate(e.Result, UriKind.Absolute, out shortenURL) || (shortenURL.Scheme != Uri.UriSchemeHttp && shortenURL.Scheme != Uri.UriSchemeHttps))
+                {
+                    OnShortenURLFinished(new ShortenURLFinishedEventArgs(url, null, new ArgumentException(e.Result, "url")));
+                    return;
+                }
+                OnShortenURLFinished(new ShortenURLFinishedEventArgs(url, shortenURL, null));
             };
 
             this.ShortenServiceConnector.DownloadStringAsync(new Uri(serviceURI));
@@ -185,6 +202,7 @@ namespace Solmetia.WinApp.Lib
                 throw new ArgumentException("tinyurl.comによって短縮されたURLではありません。", "url");
             }
 
+            this.ExpandServiceConnector?.Dispose();
             //URL展開用Web
             this.ExpandServiceConnector = new WebClient
             {
@@ -206,7 +224,7 @@ namespace Solmetia.WinApp.Lib
                 //展開したURLを抜き出し
                 var fieldInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField) ?? typeof(WebClient).GetField("_webResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
                 // This reads the response of the client that has just completed.
-                var response = fieldInfo.GetValue(this.ExpandServiceConnector) as HttpWebResponse;
+                var response = fieldInfo.GetValue(sender) as HttpWebResponse;
 
                 OnExpandURLFinished(new ExpandURLFinishedEventArgs(url, response.ResponseUri, null));
             };

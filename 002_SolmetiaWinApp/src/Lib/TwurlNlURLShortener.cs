@@ -12,8 +12,8 @@ namespace Solmetia.WinApp.Lib
     public sealed class TwurlNlURLShortener : IURLShorten
     {
         /// <summary>
-        /// A new client replaces this one on every call, so cancel and dispose only reach the
-        /// latest request.
+        /// A new client replaces this one on every call, after the old one is disposed, so cancel
+        /// only reaches the latest request.
         /// </summary>
         private WebClient ShortenServiceConnector;
         private WebClient ExpandServiceConnector;
@@ -68,6 +68,7 @@ namespace Solmetia.WinApp.Lib
                 throw new ArgumentNullException("url");
             }
 
+            this.ShortenServiceConnector?.Dispose();
             //URL短縮用Web
             this.ShortenServiceConnector = new WebClient
             {
@@ -85,8 +86,14 @@ namespace Solmetia.WinApp.Lib
             // The bytes are decoded as UTF-8 explicitly before parsing.
             string responseString = Encoding.UTF8.GetString(responseBytes);
 
-            // new Uri throws UriFormatException if the body is not an absolute URI.
-            return new Uri(responseString);
+            // A URL that twurl.nl cannot shorten gets an error text instead, which can itself
+            // read as a URI (such as "Error: ..."), so only an http or https address is the short URL.
+            Uri shortenURL;
+            if (!Uri.TryCreate(responseString, UriKind.Absolute, out shortenURL) || (shortenURL.Scheme != Uri.UriSchemeHttp && shortenURL.Scheme != Uri.UriSchemeHttps))
+            {
+                throw new ArgumentException(responseString, "url");
+            }
+            return shortenURL;
         }
 
         /// <summary>
@@ -108,6 +115,7 @@ namespace Solmetia.WinApp.Lib
                 throw new ArgumentException("twurl.nlによって短縮されたURLではありません。", "url");
             }
 
+            this.ExpandServiceConnector?.Dispose();
             //URL展開用Web
             this.ExpandServiceConnector = new WebClient
             {
@@ -139,6 +147,7 @@ namespace Solmetia.WinApp.Lib
                 throw new ArgumentNullException("url");
             }
 
+            this.ShortenServiceConnector?.Dispose();
             //URL短縮用Web
             this.ShortenServiceConnector = new WebClient
             {
@@ -162,8 +171,15 @@ namespace Solmetia.WinApp.Lib
                     return;
                 }
 
-                // new Uri throws inside the handler if the body is not an absolute URI.
-                OnShortenURLFinished(new ShortenURLFinishedEventArgs(url, new Uri(Encoding.UTF8.GetString(e.Result)), null));
+                // An error text instead of the short URL is reported as Error, as ShortenURL throws
+                // it.
+                Uri shortenURL;
+                if (!Uri.TryCreate(Encoding.UTF8.GetString(e.Result), UriKind.Absolute, out shortenURL) || (shortenURL.Scheme != Uri.UriSchemeHttp && shortenURL.Scheme != Uri.UriSchemeHttps))
+                {
+                    OnShortenURLFinished(new ShortenURLFinishedEventArgs(url, null, new ArgumentException(Encoding.UTF8.GetString(e.Result), "url")));
+                    return;
+                }
+                OnShortenURLFinished(new ShortenURLFinishedEventArgs(url, shortenURL, null));
             };
 
             this.ShortenServiceConnector.UploadValuesAsync(new Uri(serviceURI), nvc);
@@ -195,6 +211,7 @@ namespace Solmetia.WinApp.Lib
                 throw new ArgumentException("twurl.nlによって短縮されたURLではありません。", "url");
             }
 
+            this.ExpandServiceConnector?.Dispose();
             //URL展開用Web
             this.ExpandServiceConnector = new WebClient
             {
@@ -216,7 +233,7 @@ namespace Solmetia.WinApp.Lib
                 //展開したURLを抜き出し
                 var fieldInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField) ?? typeof(WebClient).GetField("_webResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
                 // This reads the response of the client that has just completed.
-                var response = fieldInfo.GetValue(this.ExpandServiceConnector) as HttpWebResponse;
+                var response = fieldInfo.GetValue(sender) as HttpWebResponse;
 
                 OnExpandURLFinished(new ExpandURLFinishedEventArgs(url, response.ResponseUri, null));
             };

@@ -171,8 +171,9 @@ namespace Solmetia.WinApp.Lib
                 throw (new ArgumentNullException("url"));
             }
 
-            // A new client is made on each call and stored in the field. EndShortenURL and Dispose
-            // reach only the most recent one.
+            // A new client is made on each call and stored in the field, after the previous one is
+            // disposed. EndShortenURL reaches only the most recent one.
+            this.ShortenServiceConnector?.Dispose();
             this.ShortenServiceConnector = new WebClient() { Encoding = Encoding.UTF8 };
 
             var requestURL = string.Format("http://api.bit.ly/shorten?version=2.0.1&format=xml&login={0}&apiKey={1}&longUrl={2}", this.User, this.ApiKey, Uri.EscapeDataString(url.ToString()));
@@ -184,9 +185,8 @@ namespace Solmetia.WinApp.Lib
             var statusCode = resultXML.Descendants("errorCode").Single().Value;
             var statusText = resultXML.Descendants("errorMessage").Single().Value;
 
-            // The call throws only when the code is not "0" and the message is non-empty. A
-            // nonzero code with an empty message falls through to reading shortUrl.
-            if (statusCode != "0" && statusText != "") {
+            // Any code other than "0" is an error, also when the message is empty.
+            if (statusCode != "0") {
                 throw (new WebException(string.Format("bit.ly APIがエラーを返しました。エラーコード : {0} エラーメッセージ : {1}", statusCode, statusText)));
             }
 
@@ -215,6 +215,7 @@ namespace Solmetia.WinApp.Lib
                 throw (new ArgumentException("bit.lyによって短縮されたURLではありません。", "url"));
             }
 
+            this.ExpandServiceConnector?.Dispose();
             this.ExpandServiceConnector = new WebClient() { Encoding = Encoding.UTF8 };
 
             var requestURL = string.Format("{0}+", url);
@@ -240,6 +241,7 @@ namespace Solmetia.WinApp.Lib
                 throw (new ArgumentNullException("url"));
             }
 
+            this.ShortenServiceConnector?.Dispose();
             this.ShortenServiceConnector = new WebClient() { Encoding = Encoding.UTF8 };
 
             var requestURL = string.Format("http://api.bit.ly/shorten?version=2.0.1&format=xml&login={0}&apiKey={1}&longUrl={2}", this.User, this.ApiKey, Uri.EscapeDataString(url.ToString()));
@@ -256,22 +258,29 @@ namespace Solmetia.WinApp.Lib
                 }
 
                 else {
-                    // A parse or Single failure here is thrown from inside the handler and is not
-                    // passed as Error.
-                    var resultXML = XDocument.Parse(e.Result);
+                    // A parse or Single failure here is passed as Error, as ShortenURL throws it; the
+                    // event is raised outside the try, so a handler's own exception is not caught.
+                    ShortenURLFinishedEventArgs result;
+                    try {
+                        var resultXML = XDocument.Parse(e.Result);
 
-                    var statusCode = resultXML.Descendants("errorCode").Single().Value;
-                    var statusText = resultXML.Descendants("errorMessage").Single().Value;
+                        var statusCode = resultXML.Descendants("errorCode").Single().Value;
+                        var statusText = resultXML.Descendants("errorMessage").Single().Value;
 
-                    if (statusCode != "0" && statusText != "") {
-                        Exception error = new WebException(string.Format("bit.ly APIがエラーを返しました。エラーコード : {0} エラーメッセージ : {1}", statusCode, statusText));
-                        this.OnShortenURLFinished(new ShortenURLFinishedEventArgs(url, null, error));
+                        if (statusCode != "0") {
+                            Exception error = new WebException(string.Format("bit.ly APIがエラーを返しました。エラーコード : {0} エラーメッセージ : {1}", statusCode, statusText));
+                            result = new ShortenURLFinishedEventArgs(url, null, error);
+                        }
+
+                        else {
+                            var shortenedURL = resultXML.Descendants("shortUrl").Single().Value;
+                            result = new ShortenURLFinishedEventArgs(url, new Uri(shortenedURL), null);
+                        }
                     }
-
-                    else {
-                        var shortenedURL = resultXML.Descendants("shortUrl").Single().Value;
-                        this.OnShortenURLFinished(new ShortenURLFinishedEventArgs(url, new Uri(shortenedURL), null));
+                    catch (Exception ex) {
+                        result = new ShortenURLFinishedEventArgs(url, null, ex);
                     }
+                    this.OnShortenURLFinished(result);
                 }
             };
 
@@ -304,6 +313,7 @@ namespace Solmetia.WinApp.Lib
                 throw (new ArgumentException("bit.lyによって短縮されたURLではありません。", "url"));
             }
 
+            this.ExpandServiceConnector?.Dispose();
             this.ExpandServiceConnector = new WebClient() { Encoding = Encoding.UTF8 };
 
             var requestURL = string.Format("{0}+", url);
@@ -345,7 +355,7 @@ namespace Solmetia.WinApp.Lib
         /// </summary>
         public void Dispose()
         {
-            // Only the latest client of each kind is held, so only those are disposed here.
+            // Only the latest client of each kind is held; each call disposed the one it replaced.
             if (this.ShortenServiceConnector != null) {
                 this.ShortenServiceConnector.Dispose();
             }
@@ -420,6 +430,7 @@ namespace Solmetia.WinApp.Lib
                 throw (new ArgumentNullException("url"));
             }
 
+            this.ShortenServiceConnector?.Dispose();
             this.ShortenServiceConnector = new WebClient() { Encoding = Encoding.UTF8 };
 
             // format=plain makes the response body the short URL itself.
@@ -449,6 +460,7 @@ namespace Solmetia.WinApp.Lib
                 throw (new ArgumentException("ux.nuによって短縮されたURLではありません。", "url"));
             }
 
+            this.ExpandServiceConnector?.Dispose();
             this.ExpandServiceConnector = new WebClient() { Encoding = Encoding.UTF8 };
 
             var requestURL = string.Format("http://ux.nu/hugeurl?url={0}", url);
@@ -468,6 +480,7 @@ namespace Solmetia.WinApp.Lib
                 throw (new ArgumentNullException("url"));
             }
 
+            this.ShortenServiceConnector?.Dispose();
             this.ShortenServiceConnector = new WebClient() { Encoding = Encoding.UTF8 };
 
             var requestURL = string.Format("http://ux.nu/api/short?url={0}&format=plain", Uri.EscapeDataString(url.ToString()));
@@ -479,9 +492,16 @@ namespace Solmetia.WinApp.Lib
                 }
 
                 else {
-                    // A body that is not an absolute URL throws from inside the handler instead of
-                    // arriving as Error.
-                    this.OnShortenURLFinished(new ShortenURLFinishedEventArgs(url, new Uri(e.Result), null));
+                    // A body that is not an absolute URL arrives as Error, as ShortenURL throws it.
+                    Uri shortenedURL;
+                    try {
+                        shortenedURL = new Uri(e.Result);
+                    }
+                    catch (UriFormatException ex) {
+                        this.OnShortenURLFinished(new ShortenURLFinishedEventArgs(url, null, ex));
+                        return;
+                    }
+                    this.OnShortenURLFinished(new ShortenURLFinishedEventArgs(url, shortenedURL, null));
                 }
             };
 
@@ -509,13 +529,12 @@ namespace Solmetia.WinApp.Lib
                 throw (new ArgumentNullException("url"));
             }
 
-            // The client is created before the host check, so a rejected URL still replaces the
-            // previously held client.
-            this.ExpandServiceConnector = new WebClient() { Encoding = Encoding.UTF8 };
-
             if (url.Host != "ux.nu") {
                 throw (new ArgumentException("ux.nuによって短縮されたURLではありません。", "url"));
             }
+
+            this.ExpandServiceConnector?.Dispose();
+            this.ExpandServiceConnector = new WebClient() { Encoding = Encoding.UTF8 };
 
             var requestURL = string.Format("http://ux.nu/hugeurl?url={0}", url);
 
@@ -526,9 +545,16 @@ namespace Solmetia.WinApp.Lib
                 }
 
                 else {
-                    // A body that is not an absolute URL throws from inside the handler instead of
-                    // arriving as Error.
-                    this.OnExpandURLFinished(new ExpandURLFinishedEventArgs(url, new Uri(e.Result), null));
+                    // A body that is not an absolute URL arrives as Error, as ExpandURL throws it.
+                    Uri expandedURL;
+                    try {
+                        expandedURL = new Uri(e.Result);
+                    }
+                    catch (UriFormatException ex) {
+                        this.OnExpandURLFinished(new ExpandURLFinishedEventArgs(url, null, ex));
+                        return;
+                    }
+                    this.OnExpandURLFinished(new ExpandURLFinishedEventArgs(url, expandedURL, null));
                 }
             };
 
