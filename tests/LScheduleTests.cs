@@ -23,6 +23,7 @@ namespace Tests
     {
         readonly SettingObject SavedSetting = Settings.Setting;
         readonly Image SavedImage = Settings.LoadingImage;
+        static readonly Configuration Config;
 
         static LScheduleTests()
         {
@@ -36,8 +37,8 @@ namespace Tests
                 .GetMethod("HtmlDecode", new[] { typeof(string) }).Invoke(null, new object[] { "" });
             var system = Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true);
             typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, system);
-            ((Configuration)system.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system))
-                .AppSettings.Settings.Add("LiveFeedUrl", "http://127.0.0.1:" + StandInHost.Port + "/ltagg/ltapi.xml");
+            Config = (Configuration)system.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system);
+            Config.AppSettings.Settings.Add("LiveFeedUrl", "http://127.0.0.1:" + StandInHost.Port + "/ltagg/ltapi.xml");
         }
 
         public LScheduleTests()
@@ -96,9 +97,13 @@ namespace Tests
             var db = new LiveDataBase();
             var polls = new System.Collections.Generic.List<Tuple<LiveData[], LiveData[]>>();
             var thumbnails = new System.Collections.Generic.List<LiveData>();
+            var statuses = new System.Collections.Generic.List<string>();
+            db.OnStatusTextChanged += statuses.Add;
             db.OnGetLiveDataFinished += (added, removed) => polls.Add(Tuple.Create(added.ToArray(), removed.ToArray()));
             db.OnGetThumbnailFinished += thumbnails.Add;
             var world = File.ReadAllText(StandInHost.WorldPath);
+            var url = Config.AppSettings.Settings["LiveFeedUrl"].Value;
+            var feed = Path.Combine(Path.GetTempPath(), "lschedule-feed.xml");
             using (new Pump())
             try
             {
@@ -128,9 +133,23 @@ namespace Tests
                 // Every added live's thumbnail arrives, as an image.
                 Pump.Until(() => thumbnails.Count == first.Length + 1);
                 Assert.All(thumbnails, t => Assert.NotNull(t.Thumbnail));
+                // ... on the very lives reported and stored.
+                Assert.All(polls.SelectMany(p => p.Item1), l => Assert.NotNull(l.Thumbnail));
+                Assert.Same(evening, db.LiveCollection.Single(l => l.Title == "Evening news"));
+
+                // A feed cut off midway is reported as an error, and the lives stay.
+                File.WriteAllText(feed, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<LiveList>\n<Live><Title>Evening news</Title>");
+                Config.AppSettings.Settings["LiveFeedUrl"].Value = new Uri(feed).AbsoluteUri;
+                db.BeginGetLiveSchedule();
+                Pump.Until(() => statuses.Last() == "配信情報取得中にエラーが発生しました");
+                db.EndGetLiveSchedule();
+                Assert.Equal(2, polls.Count);
+                Assert.Equal(first.Length, db.LiveCollection.Count);
             }
             finally
             {
+                Config.AppSettings.Settings["LiveFeedUrl"].Value = url;
+                File.Delete(feed);
                 File.WriteAllText(StandInHost.WorldPath, world);
             }
         }
@@ -154,14 +173,25 @@ namespace Tests
                 Assert.Equal(new[] { Color.Black, Color.Aqua }, new[] { Row(window, "song").ForeColor, Row(window, "song").BackColor });
                 Assert.NotEqual(Color.Orange, Row(window, "plain").BackColor);
                 Assert.All(Rows(window), r => Assert.Equal(0, r.ImageIndex));
+
+                // A refresh's balloon counts only the new lives that are favourites.
+                Settings.Setting.IsNotifyOnPopUp = true;
+                var tray = Pump.Field<NotifyIcon>(window, "TaskTrayIcon");
+                window.OnGetLiveDataFinished(new[] { Live("news", "other") }, new LiveData[0]);
+                Assert.Equal("", tray.BalloonTipText);
+                window.OnGetLiveDataFinished(new[] { Live("quiz", "other"), Live("encore", "fan") }, new LiveData[0]);
+                Assert.Equal("1 件のお気に入り配信が見つかりました。", tray.BalloonTipText);
             }
         }
 
         [Fact]
         public void SettingsWindow_AddsRules_ThatAreReappliedWhenItCloses()
         {
-            using (var window = Window(Live("talk", "fan"), Live("game", "other"), Live("x", "troll")))
+            using (var window = Window(Live("talk", "fan"), Live("game", "other"), Live("x", "troll"), Live("z", "troll", 1, "ad")))
             {
+                // z matches this filter and the one the window adds.
+                Settings.Setting.FilteringList.Add(new Filtering { FilteringString = "ad", Target = MatchTarget.Tags });
+                Settings.Setting.IronLivetubePath = "/apps/IronLivetube.exe";
                 var timer = new System.Windows.Forms.Timer { Interval = 50 };
                 timer.Tick += (s, e) =>
                 {
@@ -179,6 +209,19 @@ namespace Tests
                         Pump.Field<Button>(sw, "AddFilteringButton").PerformClick();
                         Pump.Field<ComboBox>(sw, "ViewModeBox").SelectedItem = "大きなアイコン";
                         sw.Refresh();
+                        // The comment viewer's file dialog, cancelled.
+                        Pump.Field<TabControl>(sw, "tabControl1").SelectedIndex = 0;
+                        var cancel = new System.Windows.Forms.Timer { Interval = 50 };
+                        cancel.Tick += (s2, e2) =>
+                        {
+                            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != sw && f != window && f.Visible);
+                            if (dialog == null) return;
+                            cancel.Stop();
+                            dialog.Close();
+                        };
+                        cancel.Start();
+                        Pump.Field<Button>(sw, "ChangeIronLivetubePathButton").PerformClick();
+                        cancel.Dispose();
                     }
                     finally
                     {
@@ -194,6 +237,7 @@ namespace Tests
                 Assert.Equal(new[] { "game", "talk" }, Rows(window).Select(r => r.Text));
                 Assert.Equal(Color.Orange, Row(window, "talk").BackColor);
                 Assert.Equal(View.LargeIcon, Pump.Field<ListView>(window, "LiveList").View);
+                Assert.Equal("/apps/IronLivetube.exe", Settings.Setting.IronLivetubePath);
             }
         }
 
@@ -208,6 +252,13 @@ namespace Tests
             using (var window = Window(Live("talk", "fan"), Live("game", "other")))
             {
                 var list = Pump.Field<ListView>(window, "LiveList");
+                // With no row selected, opening the live or its page and starting the viewer do nothing.
+                Settings.Setting.IronLivetubePath = script;
+                Click(window, "OpenLiveMenuStrip");
+                Click(window, "OpenLivePageMenuStrip");
+                Click(window, "InvokeIronLivetubeMenuStrip");
+                Assert.False(File.Exists(output));
+
                 Row(window, "talk").Selected = true;
                 Click(window, "SetFavoriteMenuStrip");
                 Assert.Equal(new[] { Color.White, Color.Orange }, new[] { Row(window, "talk").ForeColor, Row(window, "talk").BackColor });
@@ -218,7 +269,6 @@ namespace Tests
                 Assert.Empty(Settings.Setting.FavoriteList);
                 Assert.Equal(list.BackColor, Row(window, "talk").BackColor);
 
-                Settings.Setting.IronLivetubePath = script;
                 Click(window, "InvokeIronLivetubeMenuStrip");
                 Pump.Until(() => File.Exists(output) && File.ReadAllText(output).Length > 0);
                 Assert.Equal("http://livetube.cc/fan/talk\n", File.ReadAllText(output));

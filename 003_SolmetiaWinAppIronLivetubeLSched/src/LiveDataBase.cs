@@ -65,25 +65,35 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
         {    
             if (e.Error == null)
             {
-                // Malformed XML, a missing element or a non-numeric count throws here rather than
-                // reaching the error branch.
-                var xmlF = XElement.Parse(e.Result);
-                // Broadcasts are ordered by start time, earliest first.
-                var group = from xs in xmlF.Descendants("Live")
-                            let start = DateTime.Parse(xs.Element("Start").Value)
-                            orderby start
-                            select new LiveData
-                            {
-                                Title = HttpUtility.HtmlDecode(xs.Element("Title").Value),
-                                Author = HttpUtility.HtmlDecode(xs.Element("Author").Value),
-                                Url = new Uri(xs.Element("Url").Value),
-                                ThumbnailUrl = new Uri(xs.Element("ThumbnailUrl").Value),
-                                Tags = (from es in xs.Element("Tags").Elements("Tag") select es.Value).ToArray(),
-                                Listeners = int.Parse(xs.Element("Listeners").Value),
-                                Visitors = int.Parse(xs.Element("Visitors").Value),
-                                Comments = int.Parse(xs.Element("Comments").Value),
-                                Start = start
-                            };
+                List<LiveData> group;
+                try
+                {
+                    var xmlF = XElement.Parse(e.Result);
+                    // Broadcasts are ordered by start time, earliest first. The list is built once,
+                    // so the items stored, reported and given thumbnails are the same instances.
+                    group = (from xs in xmlF.Descendants("Live")
+                             let start = DateTime.Parse(xs.Element("Start").Value)
+                             orderby start
+                             select new LiveData
+                             {
+                                 Title = HttpUtility.HtmlDecode(xs.Element("Title").Value),
+                                 Author = HttpUtility.HtmlDecode(xs.Element("Author").Value),
+                                 Url = new Uri(xs.Element("Url").Value),
+                                 ThumbnailUrl = new Uri(xs.Element("ThumbnailUrl").Value),
+                                 Tags = (from es in xs.Element("Tags").Elements("Tag") select es.Value).ToArray(),
+                                 Listeners = int.Parse(xs.Element("Listeners").Value),
+                                 Visitors = int.Parse(xs.Element("Visitors").Value),
+                                 Comments = int.Parse(xs.Element("Comments").Value),
+                                 Start = start
+                             }).ToList();
+                }
+                catch (Exception)
+                {
+                    // Malformed XML, a missing element or a non-numeric count is reported like a
+                    // failed download, and the stored list is kept.
+                    NotifyOnStatusTextChanged("配信情報取得中にエラーが発生しました");
+                    return;
+                }
                 // Added means present in this poll but not the last one, matched by Title and
                 // Author through LiveData.Equals.
                 var new_live = group.Except(this._LiveCollection); // added

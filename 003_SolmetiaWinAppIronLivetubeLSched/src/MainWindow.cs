@@ -154,12 +154,17 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
             LiveList.Sort();
             this.LiveList.EndUpdate();
 
+            // Only the new streams that match a favourite are notified.
+            var favorites = added.Where(xs => Settings.Setting.FavoriteList.Any(f =>
+                  (f.Target == MatchTarget.Author && xs.Author == f.FavoriteString) ||
+                  (f.Target == MatchTarget.Title && xs.Title == f.FavoriteString) ||
+                  (f.Target == MatchTarget.Tags && xs.Tags.Contains(f.FavoriteString))));
             if (Settings.Setting.IsNotifyOnPopUp
-                && this.LiveData.LiveCollection.Count() != added.Count())
+                && this.LiveData.LiveCollection.Count() != added.Count() && favorites.Any())
             {
                 TaskTrayIcon.BalloonTipIcon = ToolTipIcon.Info;
                 TaskTrayIcon.BalloonTipTitle = "お気に入り配信";
-                TaskTrayIcon.BalloonTipText = added.Count() + " 件のお気に入り配信が見つかりました。";
+                TaskTrayIcon.BalloonTipText = favorites.Count() + " 件のお気に入り配信が見つかりました。";
                 // The balloon stays up for 3000 ms.
                 TaskTrayIcon.ShowBalloonTip(3000);
             }
@@ -217,9 +222,11 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
                 sw.ShowDialog();
             }
 
-            this.LiveList.Items.Cast<ListViewItem>().ForEach(xs =>
+            // The rows are copied first, since removing one while the list is walked skips the next.
+            this.LiveList.Items.Cast<ListViewItem>().ToArray().ForEach(xs =>
             {
-                Settings.Setting.FilteringList.ForEach(f =>
+                // A row that one filter has removed (its Index is then -1) is not removed again.
+                Settings.Setting.FilteringList.TakeWhile(f => xs.Index != -1).ForEach(f =>
                {
                    switch (f.Target)
                    {
@@ -386,6 +393,8 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
 
         private void OpenLiveMenu_Click(object sender, EventArgs e)
         {
+            if (!this.LiveList.SelectedItems.Cast<ListViewItem>().Any()) { return; }
+
             // A single selected row is expected here. Single requires exactly one stream with this
             // title and author.
             var target = this.LiveData.LiveCollection.Single(xs => xs.Title == LiveList.SelectedItems[0].SubItems[0].Text &&
@@ -395,6 +404,8 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
 
         private void OpenLivePageMenu_Click(object sender, EventArgs e)
         {
+            if (!this.LiveList.SelectedItems.Cast<ListViewItem>().Any()) { return; }
+
             Process.Start(this.LiveData.LiveCollection.Single(xs => xs.Title == LiveList.SelectedItems[0].SubItems[0].Text &&
                                                                     xs.Author == LiveList.SelectedItems[0].SubItems[1].Text)
                               .Let<LiveData, String>(l => "http://livetube.cc/" + l.Author + "/" + l.Title));
@@ -413,6 +424,8 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
 
         private void InvokeIronLivetubeMenu_Click(object sender, EventArgs e)
         {
+            if (!this.LiveList.SelectedItems.Cast<ListViewItem>().Any()) { return; }
+
             // An empty path means no external viewer is configured, so nothing is launched. The
             // stream URL is passed as the viewer's command-line argument.
             if (!String.IsNullOrEmpty(Settings.Setting.IronLivetubePath))

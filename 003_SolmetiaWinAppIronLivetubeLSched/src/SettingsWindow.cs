@@ -737,12 +737,6 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
             {
                 Settings.Setting.IronLivetubePath = this.ChangeIronLivetubePathDialog.FileName;
             }
-            else if (req == System.Windows.Forms.DialogResult.Cancel)
-            {
-                // Cancelling the dialog clears the stored client path, in the same way as the
-                // notification sound.
-                Settings.Setting.IronLivetubePath = "";
-            }
         }
 
         #endregion
