@@ -36,9 +36,11 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
                 {
                     try
                     {
+                        // Copied: an image read from a stream needs the stream open while used.
                         using (Stream st = client.OpenRead(ThumbnailUrl))
+                        using (Image image = Image.FromStream(st))
                         {
-                            Thumbnail = Image.FromStream(st);
+                            Thumbnail = new Bitmap(image);
                         }
                     }
                     catch (WebException)

@@ -63,6 +63,7 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
         /// <param name="e">イベントデータ</param>
         private void OnGetLiveFeedFinished(object sender, DownloadStringCompletedEventArgs e)
         {    
+            ((WebClient)sender).Dispose();
             if (e.Error == null)
             {
                 List<LiveData> group;

@@ -682,13 +682,6 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
             {
                 Settings.Setting.NotifySoundPath = this.ChangeNotifySoundPathDialog.FileName;
             }
-            else if (req == System.Windows.Forms.DialogResult.Cancel)
-            {
-                // Cancelling the file dialog clears the stored path instead of keeping the old
-                // one. The text box is not updated here, so the dialog keeps showing the path it
-                // loaded at open.
-                Settings.Setting.NotifySoundPath = "";
-            }
         }
 
         private void IsNotifyOnPopUpCheckBox_CheckedChanged(object sender, EventArgs e)
@@ -853,6 +846,8 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
                 // the framework and throws if the field is not present.
                 e.Graphics.FillRectangle(backbrush, (Rectangle)typeof(DrawItemEventArgs).GetField("rect", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.GetField).GetValue(e));
                 e.Graphics.DrawString(str, e.Font, mybrush, e.Bounds);
+                mybrush.Dispose();
+                backbrush.Dispose();
                 return;
             }
             // A negative index means there is no item to draw, for example in an empty list, so
