@@ -181,6 +181,8 @@ namespace Tests
                 Assert.Equal("", tray.BalloonTipText);
                 window.OnGetLiveDataFinished(new[] { Live("quiz", "other"), Live("encore", "fan") }, new LiveData[0]);
                 Assert.Equal("1 件のお気に入り配信が見つかりました。", tray.BalloonTipText);
+                // Mono's NotifyIcon ignores its container: disposed here, not at exit with its balloon up.
+                tray.Dispose();
             }
         }
 
