@@ -682,6 +682,10 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
             {
                 Settings.Setting.NotifySoundPath = this.ChangeNotifySoundPathDialog.FileName;
             }
+            else if (req == System.Windows.Forms.DialogResult.Cancel)
+            {
+                // Cancelling the file dialog keeps the stored path, which the text box still shows.
+            }
         }
 
         private void IsNotifyOnPopUpCheckBox_CheckedChanged(object sender, EventArgs e)
@@ -729,6 +733,10 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
             if (req == System.Windows.Forms.DialogResult.OK)
             {
                 Settings.Setting.IronLivetubePath = this.ChangeIronLivetubePathDialog.FileName;
+            }
+            else if (req == System.Windows.Forms.DialogResult.Cancel)
+            {
+                // Cancelling the dialog keeps the stored client path, as for the notification sound.
             }
         }
 
