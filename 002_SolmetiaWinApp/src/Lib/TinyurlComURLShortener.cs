@@ -79,11 +79,9 @@ namespace Solmetia.WinApp.Lib
             // api-create.php returns the short URL as plain text.
             string responseString = ShortenServiceConnector.DownloadString(serviceURI);
 
-            // A URL that tinyurl.com cannot shorten gets an error text such as "Error" instead; such
-            // a text can also read as a URI ("Error: ..."), so only an http or https address is the
-            // short URL.
-            Uri shortenURL;
-            if (!Uri.TryCreate(responseString, UriKind.Absolute, out shortenURL) || (shortenURL.Scheme != Uri.UriSchemeHttp && shortenURL.Scheme != Uri.UriSchemeHttps))
+            // A URL that tinyurl.com cannot shorten gets an error text such as "Error" instead.
+            Uri shortenURL = URLShortener.ParseShortURL(responseString);
+            if (shortenURL == null)
             {
                 throw new ArgumentException(responseString, "url");
             }
@@ -164,8 +162,8 @@ namespace Solmetia.WinApp.Lib
 
                 // An error text instead of the short URL is reported as Error, as ShortenURL throws
                 // it.
-                Uri shortenURL;
-                if (!Uri.TryCreate(e.Result, UriKind.Absolute, out shortenURL) || (shortenURL.Scheme != Uri.UriSchemeHttp && shortenURL.Scheme != Uri.UriSchemeHttps))
+                Uri shortenURL = URLShortener.ParseShortURL(e.Result);
+                if (shortenURL == null)
                 {
                     OnShortenURLFinished(new ShortenURLFinishedEventArgs(url, null, new ArgumentException(e.Result, "url")));
                     return;

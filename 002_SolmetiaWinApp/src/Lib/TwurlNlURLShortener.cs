@@ -86,10 +86,9 @@ namespace Solmetia.WinApp.Lib
             // The bytes are decoded as UTF-8 explicitly before parsing.
             string responseString = Encoding.UTF8.GetString(responseBytes);
 
-            // A URL that twurl.nl cannot shorten gets an error text instead, which can itself
-            // read as a URI (such as "Error: ..."), so only an http or https address is the short URL.
-            Uri shortenURL;
-            if (!Uri.TryCreate(responseString, UriKind.Absolute, out shortenURL) || (shortenURL.Scheme != Uri.UriSchemeHttp && shortenURL.Scheme != Uri.UriSchemeHttps))
+            // A URL that twurl.nl cannot shorten gets an error text instead.
+            Uri shortenURL = URLShortener.ParseShortURL(responseString);
+            if (shortenURL == null)
             {
                 throw new ArgumentException(responseString, "url");
             }
@@ -173,10 +172,11 @@ namespace Solmetia.WinApp.Lib
 
                 // An error text instead of the short URL is reported as Error, as ShortenURL throws
                 // it.
-                Uri shortenURL;
-                if (!Uri.TryCreate(Encoding.UTF8.GetString(e.Result), UriKind.Absolute, out shortenURL) || (shortenURL.Scheme != Uri.UriSchemeHttp && shortenURL.Scheme != Uri.UriSchemeHttps))
+                string responseString = Encoding.UTF8.GetString(e.Result);
+                Uri shortenURL = URLShortener.ParseShortURL(responseString);
+                if (shortenURL == null)
                 {
-                    OnShortenURLFinished(new ShortenURLFinishedEventArgs(url, null, new ArgumentException(Encoding.UTF8.GetString(e.Result), "url")));
+                    OnShortenURLFinished(new ShortenURLFinishedEventArgs(url, null, new ArgumentException(responseString, "url")));
                     return;
                 }
                 OnShortenURLFinished(new ShortenURLFinishedEventArgs(url, shortenURL, null));

@@ -215,5 +215,15 @@ namespace Solmetia.WinApp.Lib
             using (PTlURLShortener Shortener = new PTlURLShortener(apiKey))
             { return Shortener.ExpandURL(url); }
         }
+
+        /// <summary>
+        /// The short URL that a service answered as plain text, or null when the text is not an
+        /// http or https address: an error text such as "Error: ..." can itself read as a URI.
+        /// </summary>
+        internal static Uri ParseShortURL(string text)
+        {
+            Uri shortURL;
+            return Uri.TryCreate(text, UriKind.Absolute, out shortURL) && (shortURL.Scheme == Uri.UriSchemeHttp || shortURL.Scheme == Uri.UriSchemeHttps) ? shortURL : null;
+        }
     }
 }
