@@ -235,13 +235,13 @@ namespace Solmetia.WinApp.Lib
         /// <summary>
         /// goo.gl用のアクセストークンを生成します。
         /// </summary>
-        /// <param name="String">アクセストークンの生成に使う文字列</param>
+        /// <param name="text">アクセストークンの生成に使う文字列</param>
         /// <returns>goo.glのアクセストークン</returns>
-        private string GenerateAuthToken(string String)
+        private string GenerateAuthToken(string text)
         {
-            // This is a hash that starts at 5381 and computes num*33 + char for each character,
+            // This is a hash that starts at 5381 and computes hash*33 + char for each character,
             // with each term masked to 32 bits.
-            Int64 Hi32 = this.str2Int64(String);
+            Int64 Hi32 = this.Djb2Hash(text);
             // This drops the two low bits and keeps 30 bits.
             Hi32 = (Hi32 >> 2) & 0x3FFFFFFF;
             // Lines 207 to 209 each keep the low 6, 10 and 14 bits in turn and shift the bits
@@ -249,7 +249,7 @@ namespace Solmetia.WinApp.Lib
             Hi32 = ((Hi32 >> 4) & 0x3FFFFC0) | (Hi32 & 63);
             Hi32 = ((Hi32 >> 4) & 0x3FFC00) | (Hi32 & 1023);
             Hi32 = ((Hi32 >> 4) & 0x3C000) | (Hi32 & 16383);
-            Int64 Lo32 = this.str2Int64Reverse(String);
+            Int64 Lo32 = this.SdbmHash(text);
             // These lines interleave 4-bit groups: Hi32 groups go to bit positions 4, 12, 20 and
             // 28, and Lo32 groups go to 0, 8, 16 and 24, giving a value of at most 32 bits.
             Int64 OutNum = (((Hi32 >> 2) & 15) << 4) | (Lo32 & 15);
@@ -286,71 +286,71 @@ namespace Solmetia.WinApp.Lib
             return r;
         }
 
-        private string GenerateSuffix(Int64 l)
+        private string GenerateSuffix(Int64 value)
         {
-            String str = l.ToString();
+            String signedText = value.ToString();
             // A value of zero or less is shifted up by 2^32 before the digits are checked; for
             // example, 0 becomes 4294967296.
-            string num = ((l > 0) ? l : l + 0x100000000).ToString();
-            bool flag = false;
-            Int64 num2 = 0;
+            string digits = ((value > 0) ? value : value + 0x100000000).ToString();
+            bool doubleDigit = false;
+            Int64 check = 0;
 
             // Working from the rightmost digit, every second digit is doubled and the digits of
             // the result are summed; for example, 7 becomes 14, which becomes 1 + 4 = 5.
-            for (int i = num.Length - 1; i >= 0; i--)
+            for (int i = digits.Length - 1; i >= 0; i--)
             {
-                Int64 m = Int64.Parse(num[i].ToString());
-                if (flag)
+                Int64 digit = Int64.Parse(digits[i].ToString());
+                if (doubleDigit)
                 {
-                    m *= 2;
-                    num2 += (long)Math.Floor(((double)m / (double)10)) + (m % 10);
+                    digit *= 2;
+                    check += (long)Math.Floor((double)digit / 10) + (digit % 10);
                 }
                 else
-                    num2 += m;
-                flag = !flag;
+                    check += digit;
+                doubleDigit = !doubleDigit;
             }
 
             // The check digit brings the sum up to a multiple of 10; for example, a sum of 23
             // gives 7, and a sum of 30 gives 0.
-            Int64 num7 = num2 % 10;
-            num2 = 0;
-            if (num7 != 0)
+            Int64 remainder = check % 10;
+            check = 0;
+            if (remainder != 0)
             {
-                num2 = 10 - num7;
+                check = 10 - remainder;
                 // When the signed text has an odd length, an odd digit first has 9 added and is
                 // then halved; for example, 7 becomes 16, then 8.
-                if ((str.Length % 2) == 1)
+                if ((signedText.Length % 2) == 1)
                 {
-                    if ((num2 % 2) == 1) num2 += 9;
-                    num2 /= 2;
+                    if ((check % 2) == 1) check += 9;
+                    check /= 2;
                 }
             }
-            num = num2.ToString();
-            // The suffix is the check digit followed by the signed value l, not the shifted value.
-            num += str;
+            digits = check.ToString();
+            // The suffix is the check digit followed by the signed value, not the shifted value.
+            digits += signedText;
 
-            return num;
+            return digits;
         }
 
-        private Int64 str2Int64(String l)
+        private Int64 Djb2Hash(String text)
         {
-            Int64 num = 5381;
+            Int64 hash = 5381;
             // For example, "a" gives 5381*33 + 97 = 177670.
-            for (int i = 0; i < l.Length; i++)
-                num = this.UInt32BitAdd(num << 5, num, l[i]);
+            for (int i = 0; i < text.Length; i++)
+                hash = this.UInt32BitAdd(hash << 5, hash, text[i]);
 
-            return num;
+            return hash;
         }
 
-        private Int64 str2Int64Reverse(String l)
+        private Int64 SdbmHash(String text)
         {
-            Int64 num = 0;
-            // Each step computes char + num*64 + num*65536 - num, which is num*65599 + char with
+            Int64 hash = 0;
+            // Each step computes char + hash*64 + hash*65536 - hash, which is hash*65599 + char with
             // each term masked to 32 bits.
-            for (int i = 0; i < l.Length; i++)
-                num = this.UInt32BitAdd(l[i], num << 6, num << 16, -num);
+            for (int i = 0; i < text.Length; i++)
+                hash = this.UInt32BitAdd(text[i], hash << 6, hash << 16, -hash);
 
-            return num;
+            return hash;
         }
     }
 }
