@@ -44,8 +44,6 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
                         }
                     }
                 }
-                var ls = this.LiveList.Items.Cast<ListViewItem>().ToArray();
-                ls.ToString();
             });
             
             // Fetching starts only after all handlers are attached, so no finished or thumbnail
