@@ -406,7 +406,7 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
 
             Process.Start(this.LiveData.LiveCollection.Single(xs => xs.Title == LiveList.SelectedItems[0].SubItems[0].Text &&
                                                                     xs.Author == LiveList.SelectedItems[0].SubItems[1].Text)
-                              .Let<LiveData, String>(l => "http://livetube.cc/" + Uri.EscapeDataString(l.Author) + "/" + Uri.EscapeDataString(l.Title)));
+                              .Let(l => "http://livetube.cc/" + Uri.EscapeDataString(l.Author) + "/" + Uri.EscapeDataString(l.Title)));
         }
 
         private void OpenLiveWikiMenu_Click(object sender, EventArgs e)

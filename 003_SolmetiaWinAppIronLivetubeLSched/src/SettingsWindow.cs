@@ -669,8 +669,8 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
 
             // Builds each display entry as "[label] text", the format FavoriteList_DrawItem parses
             // back. The entries are added in settings order, which the remove handlers depend on.
-            this.FavoriteList.Items.AddRange(Settings.Setting.FavoriteList.Select(xs => string.Format("[{0}] {1}", xs.Target == MatchTarget.Author ? "配信者名" : xs.Target == MatchTarget.Title ? "配信名" : "タグ", xs.FavoriteString)).ToArray<string>());
-            this.FilteringList.Items.AddRange(Settings.Setting.FilteringList.Select(xs => string.Format("[{0}] {1}", xs.Target == MatchTarget.Author ? "配信者名" : xs.Target == MatchTarget.Title ? "配信名" : "タグ", xs.FilteringString)).ToArray<string>());
+            this.FavoriteList.Items.AddRange(Settings.Setting.FavoriteList.Select(xs => string.Format("[{0}] {1}", xs.Target == MatchTarget.Author ? "配信者名" : xs.Target == MatchTarget.Title ? "配信名" : "タグ", xs.FavoriteString)).ToArray());
+            this.FilteringList.Items.AddRange(Settings.Setting.FilteringList.Select(xs => string.Format("[{0}] {1}", xs.Target == MatchTarget.Author ? "配信者名" : xs.Target == MatchTarget.Title ? "配信名" : "タグ", xs.FilteringString)).ToArray());
         }
 
         #region General
