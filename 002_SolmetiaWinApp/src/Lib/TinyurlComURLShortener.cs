@@ -114,7 +114,7 @@ namespace Solmetia.WinApp.Lib
             };
 
             //URL展開リクエスト
-            string responseString = this.ExpandServiceConnector.DownloadString(url);
+            this.ExpandServiceConnector.DownloadString(url);
 
             //レスポンスから展開したURLを抜き出す
             var fieldInfo = typeof(WebClient).GetField("m_WebResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField) ?? typeof(WebClient).GetField("_webResponse", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField);
