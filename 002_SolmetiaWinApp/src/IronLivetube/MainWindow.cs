@@ -95,7 +95,7 @@ namespace Solmetia.WinApp.IronLivetube
 			LivetubeComments.OnPostCommentFinished += OnPostCommentFinished;
 			LivetubeComments.OnBanCommentFinished += OnBanCommentFinished;
 			LivetubeComments.OnUnBanCommentFinished += OnUnBanCommentFinished;
-			LivetubeComments.OnBannedCommentsListRefreshed += OnBannedCommentsListFinished;
+			LivetubeComments.OnBannedCommentsListRefreshed += OnBannedCommentsListRefreshed;
 			LivetubeComments.OnGetHostFinished += OnGetHostFinished;
 
 			// LivetubeLiveInfo のインスタンスを初期化
@@ -401,7 +401,7 @@ namespace Solmetia.WinApp.IronLivetube
 		private void OpenLiveFromURLMenu_Click(object sender, EventArgs e)
 		{
 			DialogResult result;
-			string ID = "";
+			string LiveURL;
 
 			using (var window = new OpenLiveFromURLWindow())
 			{
@@ -411,7 +411,7 @@ namespace Solmetia.WinApp.IronLivetube
 				{
 					TopMost = true;
 				}
-				ID = window.Tag as string;
+				LiveURL = window.Tag as string;
 			}
 
 			if (result == System.Windows.Forms.DialogResult.OK)
@@ -424,8 +424,8 @@ namespace Solmetia.WinApp.IronLivetube
 
 				// new Uri throws if the dialog's Tag is not an absolute URI. The comment reader
 				// and the info reader load the same address.
-				LivetubeComments.LoadAsync(new Uri(ID));
-				LivetubeLiveInfo.LoadAsync(new Uri(ID));
+				LivetubeComments.LoadAsync(new Uri(LiveURL));
+				LivetubeLiveInfo.LoadAsync(new Uri(LiveURL));
 			}
 		}
 
@@ -560,7 +560,7 @@ namespace Solmetia.WinApp.IronLivetube
 
 		private void CopyCommentURLMenuItem_Click(object sender, EventArgs e)
 		{
-			string CommentTextStr = "";
+			string URLsText = "";
 
 			foreach (ListViewItem i in LivetubeCommentsList.SelectedItems.Cast<ListViewItem>())
 			{
@@ -568,11 +568,11 @@ namespace Solmetia.WinApp.IronLivetube
 				// block.
 				foreach (string s in Regex.Matches(i.SubItems[2].Text, @"s?https?://[-_.!~*'()a-zA-Z0-9;/?:@&=+$,%#]+").Cast<Match>().Select(m => m.Value))
 				{
-					CommentTextStr += s + "\n----------\n";
+					URLsText += s + "\n----------\n";
 				}
 			}
-			CommentTextStr = CommentTextStr.TrimEnd('\n').TrimEnd('-').TrimEnd('\n');
-			Clipboard.SetDataObject(CommentTextStr, true);
+			URLsText = URLsText.TrimEnd('\n').TrimEnd('-').TrimEnd('\n');
+			Clipboard.SetDataObject(URLsText, true);
 		}
 
 		private void FindMenuItem_Click(object sender, EventArgs e)
@@ -595,7 +595,7 @@ namespace Solmetia.WinApp.IronLivetube
 
 				// When the find window closes, topmost is restored, focus returns to the list, and
 				// the flag is cleared so Find can open the window again.
-				findWindow.FormClosed += (args, fce) =>
+				findWindow.FormClosed += (fSender, fce) =>
 				{
 					if (GlobalValues.Setting.IsShowWindowMostTop)
 					{
@@ -612,11 +612,11 @@ namespace Solmetia.WinApp.IronLivetube
 					// other use of that color in the list would be cleared too.
 					LivetubeCommentsList.Items.Cast<ListViewItem>()
 						.ForEach(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>()
-						.Where(xs => xs.BackColor == System.Drawing.Color.LemonChiffon)
-						.ForEach(xs =>
+						.Where(s => s.BackColor == System.Drawing.Color.LemonChiffon)
+						.ForEach(s =>
 						{
-							xs.BackColor = SystemColors.Window;
-							xs.ForeColor = SystemColors.WindowText;
+							s.BackColor = SystemColors.Window;
+							s.ForeColor = SystemColors.WindowText;
 						}));
 
 					// Each row is matched as its column texts joined with a space after each
@@ -626,7 +626,7 @@ namespace Solmetia.WinApp.IronLivetube
 					LivetubeCommentsList.Items.Cast<ListViewItem>()
 						.Select((l, i) => new
 						{
-							Item = new string(l.SubItems
+							Text = new string(l.SubItems
 							.Cast<ListViewItem.ListViewSubItem>()
 							.Let(xs =>
 							{
@@ -638,11 +638,11 @@ namespace Solmetia.WinApp.IronLivetube
 							Index = i
 						})
 						.Let(ts => FindConditions.IsUseRegex ?
-							ts.Where(xs => Regex.IsMatch(xs.Item, FindConditions.Pattern, FindConditions.IgnoreCase ? RegexOptions.IgnoreCase : RegexOptions.None)) :
+							ts.Where(t => Regex.IsMatch(t.Text, FindConditions.Pattern, FindConditions.IgnoreCase ? RegexOptions.IgnoreCase : RegexOptions.None)) :
 							FindConditions.IgnoreCase ?
-							ts.Where(xs => xs.Item.ToLower().Contains(FindConditions.Pattern.ToLower())):
-							ts.Where(xs => xs.Item.Contains(FindConditions.Pattern)))
-						.Select(xs => xs.Index)
+							ts.Where(t => t.Text.ToLower().Contains(FindConditions.Pattern.ToLower())):
+							ts.Where(t => t.Text.Contains(FindConditions.Pattern)))
+						.Select(t => t.Index)
 						.ForEach(i => FindResult.Add(i));  
 					
 					// The first hit is selected and scrolled to, and every hit is highlighted.
@@ -1386,11 +1386,11 @@ namespace Solmetia.WinApp.IronLivetube
         /// Refreshes the gray marks from a full list. Rows are found by their number; numbers of
         /// rows trimmed or not yet added match none.
         /// </summary>
-        private void OnBannedCommentsListFinished(IEnumerable<int> unBannedComment, IEnumerable<int> bannedComment)
+        private void OnBannedCommentsListRefreshed(IEnumerable<int> unbannedComments, IEnumerable<int> bannedComments)
         {
-            unBannedComment.ForEach(i => LivetubeCommentsList.Items.Cast<ListViewItem>().Where(r => r.SubItems[0].Text == i.ToString())
+            unbannedComments.ForEach(i => LivetubeCommentsList.Items.Cast<ListViewItem>().Where(r => r.SubItems[0].Text == i.ToString())
                 .ForEach(r => r.SubItems.Cast<ListViewItem.ListViewSubItem>().ForEach(s => s.BackColor = System.Drawing.SystemColors.Window)));
-            bannedComment.ForEach(i => LivetubeCommentsList.Items.Cast<ListViewItem>().Where(r => r.SubItems[0].Text == i.ToString())
+            bannedComments.ForEach(i => LivetubeCommentsList.Items.Cast<ListViewItem>().Where(r => r.SubItems[0].Text == i.ToString())
                 .ForEach(r => r.SubItems.Cast<ListViewItem.ListViewSubItem>().ForEach(s => s.BackColor = System.Drawing.Color.Gray)));
         }
 
