@@ -677,12 +677,12 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
 
         private void ChangeNotifySoundPathButton_Click(object sender, EventArgs e)
         {
-            var req = this.ChangeNotifySoundPathDialog.ShowDialog();
-            if (req == System.Windows.Forms.DialogResult.OK)
+            var result = this.ChangeNotifySoundPathDialog.ShowDialog();
+            if (result == System.Windows.Forms.DialogResult.OK)
             {
                 Settings.Setting.NotifySoundPath = this.ChangeNotifySoundPathDialog.FileName;
             }
-            else if (req == System.Windows.Forms.DialogResult.Cancel)
+            else if (result == System.Windows.Forms.DialogResult.Cancel)
             {
                 // Cancelling the file dialog keeps the stored path, which the text box still shows.
             }
@@ -729,12 +729,12 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
 
         private void ChangeIronLivetubePathButton_Click(object sender, EventArgs e)
         {
-            var req = this.ChangeIronLivetubePathDialog.ShowDialog();
-            if (req == System.Windows.Forms.DialogResult.OK)
+            var result = this.ChangeIronLivetubePathDialog.ShowDialog();
+            if (result == System.Windows.Forms.DialogResult.OK)
             {
                 Settings.Setting.IronLivetubePath = this.ChangeIronLivetubePathDialog.FileName;
             }
-            else if (req == System.Windows.Forms.DialogResult.Cancel)
+            else if (result == System.Windows.Forms.DialogResult.Cancel)
             {
                 // Cancelling the dialog keeps the stored client path, as for the notification sound.
             }
@@ -800,8 +800,8 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
 
         private void ChangeTextColorButton_Click(object sender, EventArgs e)
         {
-            var req = this.TextColorDialog.ShowDialog();
-            if (req == System.Windows.Forms.DialogResult.OK)
+            var result = this.TextColorDialog.ShowDialog();
+            if (result == System.Windows.Forms.DialogResult.OK)
             {
                 this.PreviewTextColorTextBox.BackColor = this.TextColorDialog.Color;
             }
@@ -809,8 +809,8 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
 
         private void ChangeBackgroundColorButton_Click(object sender, EventArgs e)
         {
-            var req = this.BackgroundColorDialog.ShowDialog();
-            if (req == System.Windows.Forms.DialogResult.OK)
+            var result = this.BackgroundColorDialog.ShowDialog();
+            if (result == System.Windows.Forms.DialogResult.OK)
             {
                 this.PreviewBackgroundColorTextbox.BackColor = this.BackgroundColorDialog.Color;
             }
