@@ -244,7 +244,7 @@ namespace Solmetia.WinApp.Lib
             Int64 Hi32 = this.Djb2Hash(text);
             // This drops the two low bits and keeps 30 bits.
             Hi32 = (Hi32 >> 2) & 0x3FFFFFFF;
-            // Lines 207 to 209 each keep the low 6, 10 and 14 bits in turn and shift the bits
+            // The next three lines each keep the low 6, 10 and 14 bits in turn and shift the bits
             // above them right by 4.
             Hi32 = ((Hi32 >> 4) & 0x3FFFFC0) | (Hi32 & 63);
             Hi32 = ((Hi32 >> 4) & 0x3FFC00) | (Hi32 & 1023);
