@@ -235,8 +235,7 @@ namespace Solmetia.WinApp.IronLivetube
 						// 最新のコメントを下端に表示している場合
 						else
 						{
-							int Index = LivetubeCommentsList.Items.Count - 1;
-							LivetubeCommentsList.Items.RemoveAt(Index);
+							LivetubeCommentsList.Items.RemoveAt(LivetubeCommentsList.Items.Count - 1);
 						}
 					}
 				}
@@ -431,8 +430,8 @@ namespace Solmetia.WinApp.IronLivetube
 
 		private void OpenLiveFromStreamIDMenuItem_Click(object sender, EventArgs e)
 		{
-			DialogResult result = DialogResult.None;
-			string ID = "";
+			DialogResult result;
+			string ID;
 
 			using (var window = new OpenLiveFromStreamIDWindow())
 			{
@@ -530,7 +529,7 @@ namespace Solmetia.WinApp.IronLivetube
 		{
 			string CommentText = "";
 
-			foreach (ListViewItem i in LivetubeCommentsList.SelectedItems.Cast<ListViewItem>())
+			foreach (ListViewItem i in LivetubeCommentsList.SelectedItems)
 			{
 				// The ID is added in parentheses only when column 5 is not empty.
 				CommentText += string.Format("{0} : {1}{2} {3}\n{4}\n----------\n",
@@ -550,7 +549,7 @@ namespace Solmetia.WinApp.IronLivetube
 		{
 			string CommentTextStr = "";
 
-			foreach (ListViewItem i in LivetubeCommentsList.SelectedItems.Cast<ListViewItem>())
+			foreach (ListViewItem i in LivetubeCommentsList.SelectedItems)
 			{
 				CommentTextStr += i.SubItems[2].Text + "\n----------\n";
 			}
@@ -562,7 +561,7 @@ namespace Solmetia.WinApp.IronLivetube
 		{
 			string URLsText = "";
 
-			foreach (ListViewItem i in LivetubeCommentsList.SelectedItems.Cast<ListViewItem>())
+			foreach (ListViewItem i in LivetubeCommentsList.SelectedItems)
 			{
 				// Every URL-like run in the text column of each selected row is copied, one per
 				// block.
@@ -626,15 +625,14 @@ namespace Solmetia.WinApp.IronLivetube
 					LivetubeCommentsList.Items.Cast<ListViewItem>()
 						.Select((l, i) => new
 						{
-							Text = new string(l.SubItems
+							Text = l.SubItems
 							.Cast<ListViewItem.ListViewSubItem>()
 							.Let(xs =>
 							{
 								string str = "";
 								xs.ForEach(xi => str += xi.Text + " ");
 								return str;
-							})
-							.ToArray()),
+							}),
 							Index = i
 						})
 						.Let(ts => FindConditions.IsUseRegex ?
@@ -1287,8 +1285,7 @@ namespace Solmetia.WinApp.IronLivetube
 					// 最新のコメントを下端に表示している場合
 					else
 					{
-						int Index = LivetubeCommentsList.Items.Count - 1;
-						LivetubeCommentsList.Items.RemoveAt(Index);
+						LivetubeCommentsList.Items.RemoveAt(LivetubeCommentsList.Items.Count - 1);
 					}
 				}
 			}
