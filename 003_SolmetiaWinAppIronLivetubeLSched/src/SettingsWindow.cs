@@ -755,11 +755,11 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
             {
                 // Author is checked first, then Title, and anything else counts as Tags. The label
                 // on the next line must be chosen in the same order.
-                MatchTarget t = this.AddFavoriteByLiveAuthorButton.Checked ? MatchTarget.Author : (this.AddFavoriteByLiveTitleButton.Checked ? MatchTarget.Title : MatchTarget.Tags);
+                MatchTarget target = this.AddFavoriteByLiveAuthorButton.Checked ? MatchTarget.Author : (this.AddFavoriteByLiveTitleButton.Checked ? MatchTarget.Title : MatchTarget.Tags);
                 // Rejects a text that is already registered for the same target, so one text can
                 // be registered once per target. FavoriteList_DrawItem relies on this uniqueness
                 // when it looks up an entry.
-                if (Settings.Setting.FavoriteList.Any(xs => xs.FavoriteString == this.AddFavoriteTextBox.Text && xs.Target == t))
+                if (Settings.Setting.FavoriteList.Any(xs => xs.FavoriteString == this.AddFavoriteTextBox.Text && xs.Target == target))
                 {
                     return;
                 }
@@ -770,7 +770,7 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
                     Settings.Setting.FavoriteList.Add(new Favorite
                     {
                         FavoriteString = this.AddFavoriteTextBox.Text,
-                        Target = t,
+                        Target = target,
                         TextColor = this.PreviewTextColorTextBox.BackColor,
                         BackgroundColor = this.PreviewBackgroundColorTextbox.BackColor,
                     });
@@ -825,14 +825,14 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
                 // first space-separated token with its brackets stripped, so the labels built here
                 // and in the constructor and AddFavoriteButton_Click must stay identical. Any
                 // unrecognised label falls through to Tags.
-                var t = str.Split(' ')[0].Trim('[').TrimEnd(']') == "配信者名" ? MatchTarget.Author : (str.Split(' ')[0].Trim('[').TrimEnd(']') == "配信名" ? MatchTarget.Title : MatchTarget.Tags);
+                var target = str.Split(' ')[0].Trim('[').TrimEnd(']') == "配信者名" ? MatchTarget.Author : (str.Split(' ')[0].Trim('[').TrimEnd(']') == "配信名" ? MatchTarget.Title : MatchTarget.Tags);
                 // Splits at the first space only, so a favourite string that itself contains
                 // spaces comes back whole. For example "[配信名] night talk" gives "night talk".
-                var s = str.Split(new[] { ' ' }, 2)[1];
+                var text = str.Split(new[] { ' ' }, 2)[1];
                 // Single throws unless exactly one favourite matches the text and target. The
                 // duplicate check in AddFavoriteButton_Click keeps each text and target pair
                 // unique.
-                var exfav = Settings.Setting.FavoriteList.Single(xs => xs.FavoriteString == s && xs.Target == t);
+                var favorite = Settings.Setting.FavoriteList.Single(xs => xs.FavoriteString == text && xs.Target == target);
 
                 Brush mybrush = null;
                 Brush backbrush = null;
@@ -841,8 +841,8 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
                 // selection stays visible whatever colours the user picked.
                 if ((e.State & DrawItemState.Selected) != DrawItemState.Selected)
                 {
-                    mybrush = new SolidBrush(exfav.TextColor);
-                    backbrush = new SolidBrush(exfav.BackgroundColor);
+                    mybrush = new SolidBrush(favorite.TextColor);
+                    backbrush = new SolidBrush(favorite.BackgroundColor);
                 }
                 else
                 {
@@ -875,8 +875,8 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
             {
                 // The same target selection order as the favourites tab: Author first, then Title,
                 // then Tags.
-                MatchTarget t = this.AddFilteringByLiveAuthorButton.Checked ? MatchTarget.Author : (this.AddFilteringByLiveTitleButton.Checked ? MatchTarget.Title : MatchTarget.Tags);
-                if (Settings.Setting.FilteringList.Any(xs => xs.FilteringString == this.AddFilteringTextBox.Text && xs.Target == t))
+                MatchTarget target = this.AddFilteringByLiveAuthorButton.Checked ? MatchTarget.Author : (this.AddFilteringByLiveTitleButton.Checked ? MatchTarget.Title : MatchTarget.Tags);
+                if (Settings.Setting.FilteringList.Any(xs => xs.FilteringString == this.AddFilteringTextBox.Text && xs.Target == target))
                 {
                     return;
                 }
@@ -886,7 +886,7 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
                     Settings.Setting.FilteringList.Add(new Filtering
                     {
                         FilteringString = this.AddFilteringTextBox.Text,
-                        Target = t,
+                        Target = target,
                     });
                     this.AddFilteringTextBox.Text = "";
                 }
