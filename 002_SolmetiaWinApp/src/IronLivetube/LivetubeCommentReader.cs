@@ -165,7 +165,7 @@ namespace Solmetia.WinApp.IronLivetube
                 NotifyStatusTextChanged("StreamID取得成功");
 
                 string html = e.Result;
-                string id = Regex.Match(html, @"http:\/\/(?:(?:(?:h|tes01|large03|large04|large05)\.|))livetube.cc\/stream\/([a-z0-9]{13})").Groups[1].Value;
+                string id = Regex.Match(html, GlobalValues.GetStreamIDPattern).Groups[1].Value;
 
                 if (id == "")
                 {
@@ -283,13 +283,7 @@ namespace Solmetia.WinApp.IronLivetube
             {
                 NotifyLoaded(true);
             }
-            var regex = new Regex(@"<div style=""background-color: #eee;"">
-<div style=""margin-top: 6px;"">(<span style=""float:right;font-size:60%;font-style:italic;"">(.*?)<\/span>|)
-(<img src=""(.*?)"" width=""(.*?)"" height=""(.*?)"" align=""left"" \/>|)
-(.*?) : (<a href=""\/(.*?)""><span style=""font-size:1em;color:green; font-weight:bolder;"">(.*?)(<span style=""color:blue;"">(.*?)<\/span>|)<\/span><\/a>|(.*?)|) <span style="""">(.*?)<\/span><br \/>
-<span style=""font-weight:bold;margin-bottom:0px; padding-bottom:0px;"">(.*?)<\/span><br clear=""left"" \/>
-<\/div>
-<\/div>");
+            var regex = new Regex(GlobalValues.ExtractCommentDataPattern);
             var extractedTextCollection = regex.Matches(e.Result);
             var additionalComments = from extractedText in extractedTextCollection.Cast<Match>()
                                      select new LivetubeCommentData
@@ -326,7 +320,7 @@ namespace Solmetia.WinApp.IronLivetube
             string header = CommentReader.ResponseHeaders["X-JSON"];
             DynamicJson banList = DynamicJson.Parse(header).cc;
             var banComments = banList.Deserialize<List<int>>();
-            (CommentContainer.Where(s => s.IsBanned).Select(s => s.Number) as IEnumerable<int>).Let(recentBannedComments =>
+            CommentContainer.Where(s => s.IsBanned).Select(s => s.Number).Let(recentBannedComments =>
             {
 
                 // Each list is made at once, so the marks change whether or not anyone listens.
@@ -595,13 +589,7 @@ namespace Solmetia.WinApp.IronLivetube
                 return;
             }
             var html = Encoding.UTF8.GetString(e.Result);
-            var regex = new Regex(@"<div style=""background-color: #eee;"">
-<div style=""margin-top: 6px;"">(<span style=""float:right;font-size:60%;font-style:italic;"">(.*?)<\/span>|)
-(<img src=""(.*?)"" width=""(.*?)"" height=""(.*?)"" align=""left"" \/>|)
-(.*?) : (<a href=""\/(.*?)""><span style=""font-size:1em;color:green; font-weight:bolder;"">(.*?)(<span style=""color:blue;"">(.*?)<\/span>|)<\/span><\/a>|(.*?)|) <span style="""">(.*?)<\/span><br \/>
-<span style=""font-weight:bold;margin-bottom:0px; padding-bottom:0px;"">(.*?)<\/span><br clear=""left"" \/>
-<\/div>
-<\/div>");
+            var regex = new Regex(GlobalValues.ExtractCommentDataPattern);
 
             if (!regex.IsMatch(html))
             {
