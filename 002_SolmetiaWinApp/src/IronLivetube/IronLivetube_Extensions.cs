@@ -194,7 +194,7 @@ namespace Solmetia.WinApp.IronLivetube
                     // Tags come from the URL-decoded page so that encoded tag names come out readable.
                     Tags = Regex.Matches(HttpUtility.UrlDecode(e.Result), @"<a href=""/tag\.(.*?)"">")
                         .Cast<Match>()
-                        .Select(m => m.Let(xs => xs.Groups[1].Value))
+                        .Select(m => m.Groups[1].Value)
                         .ToArray();
 
                     // If a span is missing, the group is empty and int.Parse throws before any event
