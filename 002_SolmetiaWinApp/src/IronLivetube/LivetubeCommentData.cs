@@ -92,15 +92,15 @@ namespace Solmetia.WinApp.IronLivetube
         /// </summary>
         public override bool Equals(object obj)
         {
-            LivetubeCommentData Temp;
+            LivetubeCommentData other;
             if (!(obj is LivetubeCommentData))
             {
                 return false;
             }
-            Temp = obj as LivetubeCommentData;
-            // The "is" check above guarantees that Temp is not null. Strings are compared by value
+            other = obj as LivetubeCommentData;
+            // The "is" check above guarantees that other is not null. Strings are compared by value
             // and are case-sensitive.
-            return Temp.Number == this.Number && Temp.Name == this.Name && Temp.Text == this.Text;
+            return other.Number == this.Number && other.Name == this.Name && other.Text == this.Text;
         }
 
         /// <summary>
