@@ -111,8 +111,7 @@ namespace Solmetia.WinApp.IronLivetube
                 int SpeakingSpeed = 50 + (int)(100 * TextQueue.Count * 0.5);
                 if (SpeakingSpeed > 300)
                 {
-                    // This caps the speed at exactly 300: with six items, 350 + (300 - 350) = 300.
-                    SpeakingSpeed += (300 - SpeakingSpeed);
+                    SpeakingSpeed = 300;
                 }
                 string parameter = string.Format("/T:0 /S:{0} /W:{1}", SpeakingSpeed, ToSpeechArgument(TextQueue.Dequeue()));
 
