@@ -1,6 +1,4 @@
 using System;
-using System.Drawing.Imaging;
-using System.IO.Compression;
 
 namespace Solmetia.WinApp.IronLivetube {
         /// <summary>
