@@ -76,7 +76,7 @@ namespace Solmetia.WinApp.IronLivetube
             }
           }
           break;
-        case(1)://!! unsopported
+        case(1)://!! unsupported
           result = 0;
           break;
         case(2)://title String
