@@ -41,7 +41,7 @@ namespace Solmetia.WinApp.IronLivetube {
         /// Copies the fields one by one through MemberwiseClone, so reference fields in the copy
         /// point at the same objects as the original. The copy has the runtime type of obj.
         /// </summary>
-        public static T DeepCopy<T>(this T obj) where T : class {
+        public static T ShallowCopy<T>(this T obj) where T : class {
             return typeof(T).InvokeMember(
                 "MemberwiseClone",
                 BindingFlags.NonPublic | 
