@@ -830,7 +830,7 @@ namespace Solmetia.WinApp.IronLivetube
 					// どれかの URL 短縮サービスに含まれる URL の場合は処理を行わない
 					if (GlobalValues.SupportedShortenServices.Any(ms.Value.Contains)) return;
 
-					var Shortener = new Lib.BitLyURLShortener("YOUR_BITLY_LOGIN", "YOUR_BITLY_API_KEY");
+					var Shortener = new Lib.BitLyURLShortener("YOUR_BITLY_LOGIN", GlobalValues.BitLyApiKey);
 					Shortener.ShortenURLFinished += (sSender, se) =>
 						{
 							if (se.Error == null)
@@ -857,7 +857,7 @@ namespace Solmetia.WinApp.IronLivetube
 					// どれかの URL 短縮サービスに含まれる URL の場合は処理を行わない
 					if (GlobalValues.SupportedShortenServices.Any(ms.Value.Contains)) return;
 
-					var Shortener = new Lib.JMpURLShortener("YOUR_BITLY_LOGIN", "YOUR_BITLY_API_KEY");
+					var Shortener = new Lib.JMpURLShortener("YOUR_BITLY_LOGIN", GlobalValues.BitLyApiKey);
 					Shortener.ShortenURLFinished += (sSender, se) =>
 						{
 							if (se.Error == null)
@@ -927,7 +927,7 @@ namespace Solmetia.WinApp.IronLivetube
 					// どれかの URL 短縮サービスに含まれる URL の場合は処理を行わない
 					if (GlobalValues.SupportedShortenServices.Any(ms.Value.Contains)) return;
 
-					var Shortener = new Lib.PTlURLShortener("YOUR_PTL_API_KEY");
+					var Shortener = new Lib.PTlURLShortener(GlobalValues.PTlApiKey);
 					Shortener.ShortenURLFinished += (sSender, se) =>
 						{
 							if (se.Error == null)
