@@ -143,7 +143,7 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
 			this.CopyLiveUrlMenu.Name = "CopyLiveUrlMenu";
 			this.CopyLiveUrlMenu.Size = new System.Drawing.Size(190, 22);
 			this.CopyLiveUrlMenu.Text = "URLをコピー(&U)";
-			this.CopyLiveUrlMenu.Click += new System.EventHandler(this.CopyUrlMenu_Click);
+			this.CopyLiveUrlMenu.Click += new System.EventHandler(this.CopyLiveUrlMenu_Click);
 			this.OperationMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
 									this.SetFavoriteMenu,
 									this.SetUnFavoriteMenu,

@@ -320,7 +320,7 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
             Clipboard.SetText(target.Author);
         }
 
-        private void CopyUrlMenu_Click(object sender, EventArgs e)
+        private void CopyLiveUrlMenu_Click(object sender, EventArgs e)
         {
             if (!this.LiveList.SelectedItems.Cast<ListViewItem>().Any()) { return; }
 
