@@ -1648,7 +1648,7 @@ namespace Solmetia.WinApp.IronLivetube
             this.PostCommentButton = new System.Windows.Forms.Button();
             this.CommentTextBox = new System.Windows.Forms.TextBox();
             this.CommentTextBoxContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.ああToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.切り取りTToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.コピーCToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.貼り付けPToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.削除DToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -2514,7 +2514,7 @@ namespace Solmetia.WinApp.IronLivetube
             // CommentTextBoxContextMenu
             // 
             this.CommentTextBoxContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.ああToolStripMenuItem,
+            this.切り取りTToolStripMenuItem,
             this.コピーCToolStripMenuItem,
             this.貼り付けPToolStripMenuItem,
             this.削除DToolStripMenuItem,
@@ -2524,11 +2524,11 @@ namespace Solmetia.WinApp.IronLivetube
             this.CommentTextBoxContextMenu.Name = "CommentTextBoxContextMenu";
             this.CommentTextBoxContextMenu.Size = new System.Drawing.Size(227, 142);
             // 
-            // ああToolStripMenuItem
+            // 切り取りTToolStripMenuItem
             // 
-            this.ああToolStripMenuItem.Name = "ああToolStripMenuItem";
-            this.ああToolStripMenuItem.Size = new System.Drawing.Size(226, 22);
-            this.ああToolStripMenuItem.Text = "切り取り(&T)";
+            this.切り取りTToolStripMenuItem.Name = "切り取りTToolStripMenuItem";
+            this.切り取りTToolStripMenuItem.Size = new System.Drawing.Size(226, 22);
+            this.切り取りTToolStripMenuItem.Text = "切り取り(&T)";
             // 
             // コピーCToolStripMenuItem
             // 
@@ -2763,7 +2763,7 @@ namespace Solmetia.WinApp.IronLivetube
         private ToolStripMenuItem RefreshConnectionContextMenuItem;
         private ToolStripMenuItem UseReadingMenuItem;
         private ContextMenuStrip CommentTextBoxContextMenu;
-        private ToolStripMenuItem ああToolStripMenuItem;
+        private ToolStripMenuItem 切り取りTToolStripMenuItem;
         private ToolStripMenuItem コピーCToolStripMenuItem;
         private ToolStripMenuItem 貼り付けPToolStripMenuItem;
         private ToolStripMenuItem 削除DToolStripMenuItem;
