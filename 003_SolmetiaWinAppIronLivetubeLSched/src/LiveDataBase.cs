@@ -69,10 +69,10 @@ namespace Solmetia.WinApp.IronLivetube.LSchedule
                 List<LiveData> group;
                 try
                 {
-                    var xmlF = XElement.Parse(e.Result);
+                    var feed = XElement.Parse(e.Result);
                     // Broadcasts are ordered by start time, earliest first. The list is built once,
                     // so the items stored, reported and given thumbnails are the same instances.
-                    group = (from xs in xmlF.Descendants("Live")
+                    group = (from xs in feed.Descendants("Live")
                              let start = DateTime.Parse(xs.Element("Start").Value)
                              orderby start
                              select new LiveData
